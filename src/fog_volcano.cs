@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class fog_volcano : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+        // Sets the fog once and then removes this script.
+        RenderSettings.fogMode = FogMode.Exponential;
+        RenderSettings.fogColor = new Color(0.565f, 0.573f, 0.596f);
+        RenderSettings.fogDensity = 0.003f;
+        Destroy(this);
+    }
+}

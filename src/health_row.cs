@@ -1,0 +1,21 @@
+using UnityEngine;
+
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Has no behaviour of its own; Start and Update are empty.
+/// </summary>
+public class health_row: MonoBehaviour {
+
+
+
+	// Use this for initialization
+	void Start () {
+
+	}
+
+	// Update is called once per frame
+	void Update () {
+	}
+
+}
