@@ -1,0 +1,159 @@
+/*
+ * Plays the part of a loaded Unity scene: creates the scripts on their GameObjects, fills their
+ * empty public fields as the scene would, places the objects a run names, then wakes everything
+ * and runs the frames.
+ */
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+public static class Scene
+{
+    public const float FrameTime = 1f / 60f;
+    public static readonly Assembly Scripts = typeof(start_manager).Assembly;
+    public static readonly List<MonoBehaviour> scripts = new List<MonoBehaviour>();
+    static readonly List<GameObject> sleeping = new List<GameObject>();
+    static readonly Type[] assets = { typeof(AudioClip), typeof(Sprite), typeof(Material), typeof(RuntimeAnimatorController) };
+
+    /// <summary>Empties the engine, the preferences and the statics of the scripts' classes.</summary>
+    public static void Clear()
+    {
+        Engine.Reset();
+        GoogleMobileAd.Reset();
+        scripts.Clear();
+        sleeping.Clear();
+        if (statics == null)
+        {
+            statics = new Dictionary<FieldInfo, object>();
+            foreach (var t in Scripts.GetTypes())
+            {
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+                foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => !f.IsLiteral && !f.IsInitOnly))
+                    statics[f] = f.GetValue(null);
+            }
+        }
+        foreach (var s in statics)
+            s.Key.SetValue(null, s.Value is ICloneable ? ((ICloneable)s.Value).Clone() : s.Value is IList ? Activator.CreateInstance(s.Value.GetType(), s.Value) : s.Value);
+    }
+
+    static Dictionary<FieldInfo, object> statics;
+
+    /// <summary>A script of src/ on its own GameObject named after its class, asleep until Wake.</summary>
+    public static MonoBehaviour Add(Type type)
+    {
+        var go = Asleep(type.Name);
+        var script = (MonoBehaviour)go.AddComponent(type);
+        scripts.Add(script);
+        return script;
+    }
+    public static T Add<T>() where T : MonoBehaviour { return (T)Add(typeof(T)); }
+
+    static GameObject Asleep(string name)
+    {
+        Engine.loading = true;
+        var go = new GameObject(name);
+        sleeping.Add(go);
+        return go;
+    }
+
+    /// <summary>An object at PATH (a/b makes b a child of a) with a tag, a position and components.</summary>
+    public static GameObject Place(string path, string tag, Vector3 position, params Type[] components)
+    {
+        GameObject go = null;
+        foreach (var part in path.Split('/'))
+        {
+            var found = Engine.Objects.FirstOrDefault(g => g.name == part && (go == null ? g.transform.parent == null : g.transform.parent == go.transform));
+            if (found == null)
+            {
+                found = Asleep(part);
+                if (go != null) found.transform.parent = go.transform;
+            }
+            go = found;
+        }
+        if (tag != "-") go.tag = tag;
+        go.transform.position = position;
+        foreach (var type in components)
+        {
+            var c = go.AddComponent(type);
+            if (c is MonoBehaviour && Scripts == type.Assembly) scripts.Add((MonoBehaviour)c);
+        }
+        return go;
+    }
+
+    /// <summary>Fills every empty public field of the run's scripts.</summary>
+    public static void Fill()
+    {
+        foreach (var s in scripts.ToList()) Fill(s, 0);
+    }
+
+    /// <summary>Fills the empty fields, then wakes every object created since the last Wake.</summary>
+    public static void Wake()
+    {
+        Fill();
+        Engine.loading = false;
+        var all = sleeping.ToList();
+        sleeping.Clear();
+        foreach (var go in all.Where(g => g.activeInHierarchy)) foreach (var c in go.GetComponents<Component>()) Engine.Awaken(c);
+    }
+
+    static void Fill(Component script, int depth)
+    {
+        foreach (var f in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+        {
+            object value = f.GetValue(script);
+            Type t = f.FieldType, element = t.IsArray ? t.GetElementType() : t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null;
+            if (element != null && Fillable(element) && (value == null || ((ICollection)value).Count == 0))
+            {
+                var items = Enumerable.Range(0, 20).Select(i => Make(element, f.Name, depth)).ToArray();
+                var array = Array.CreateInstance(element, items.Length);
+                items.CopyTo(array, 0);
+                f.SetValue(script, t.IsArray ? array : Activator.CreateInstance(t, array));
+            }
+            else if (Fillable(t) && (value == null || (value is UnityEngine.Object && (UnityEngine.Object)value == null)))
+                f.SetValue(script, Existing(t, f.Name) ?? Make(t, f.Name, depth));
+        }
+    }
+
+    static bool Fillable(Type t) { return typeof(UnityEngine.Object).IsAssignableFrom(t); }
+
+    static object Existing(Type t, string name)
+    {
+        if (t == typeof(GameObject)) return Engine.Objects.FirstOrDefault(g => g.name == name);
+        var script = scripts.FirstOrDefault(t.IsInstanceOfType);
+        if (script != null && t.Assembly == Scripts) return script;
+        var named = Engine.Objects.FirstOrDefault(g => g.name == name && g.GetComponentsInChildren<Component>(true).Any(t.IsInstanceOfType));
+        return named == null ? null : named.GetComponentsInChildren<Component>(true).First(t.IsInstanceOfType);
+    }
+
+    static object Make(Type t, string name, int depth)
+    {
+        if (assets.Any(a => a.IsAssignableFrom(t)) || !typeof(Component).IsAssignableFrom(t) && t != typeof(GameObject))
+        {
+            var asset = (UnityEngine.Object)Activator.CreateInstance(t);
+            asset.name = name;
+            return asset;
+        }
+        var go = Asleep(name);
+        if (t == typeof(GameObject)) return go;
+        if (typeof(Transform).IsAssignableFrom(t)) return go.transform;
+        var c = go.AddComponent(t);
+        if (depth < 1 && t.Assembly == Scripts) Fill(c, depth + 1);
+        return c;
+    }
+
+    /// <summary>Runs seconds of game time at 60 frames a second; stops after a scene load or Quit.</summary>
+    public static void Run(float seconds, Action<float> beforeFrame = null)
+    {
+        int frames = (int)Math.Round(seconds / FrameTime);
+        int loads = UnityEngine.SceneManagement.SceneManager.loaded.Count;
+        for (int i = 0; i < frames; i++)
+        {
+            if (beforeFrame != null) beforeFrame(Time.time);
+            Engine.Frame(FrameTime);
+            if (UnityEngine.SceneManagement.SceneManager.loaded.Count > loads || Application.quit) return;
+        }
+    }
+}

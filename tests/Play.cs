@@ -1,0 +1,26 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts from empty preferences, no objects and fresh statics.</summary>
+public abstract class Play
+{
+    protected Play()
+    {
+        Scene.Clear();
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        start_manager.VR_MODE = true;
+    }
+
+    protected static void Run(float seconds) { Scene.Run(seconds); }
+    protected static void Frame() { Engine.Frame(Scene.FrameTime); }
+    protected static void Call(MonoBehaviour script, string method) { Assert.True(Engine.Call(script, method), method); }
+    protected static string Loaded { get { return SceneManager.loaded.LastOrDefault(); } }
+    protected static GameObject At(string path, string tag, float x, float y, float z, params System.Type[] components)
+    {
+        return Scene.Place(path, tag, new Vector3(x, y, z), components);
+    }
+}
