@@ -113,11 +113,17 @@ public static class Scene
                 f.SetValue(script, t.IsArray ? array : Activator.CreateInstance(t, array));
             }
             else if (Fillable(t) && (value == null || (value is UnityEngine.Object && (UnityEngine.Object)value == null)))
-                f.SetValue(script, Existing(t, f.Name) ?? Make(t, f.Name, depth));
+                f.SetValue(script, Own(script, t) ?? Existing(t, f.Name) ?? Make(t, f.Name, depth));
         }
     }
 
     static bool Fillable(Type t) { return typeof(UnityEngine.Object).IsAssignableFrom(t); }
+
+    /// <summary>A component of that type on the script's own object, as a scene links it.</summary>
+    static object Own(Component script, Type t)
+    {
+        return typeof(Component).IsAssignableFrom(t) && !typeof(Transform).IsAssignableFrom(t) ? script.gameObject.GetComponents<Component>().FirstOrDefault(t.IsInstanceOfType) : null;
+    }
 
     static object Existing(Type t, string name)
     {

@@ -19,6 +19,14 @@ public abstract class Play
     protected static void Frame() { Engine.Frame(Scene.FrameTime); }
     protected static void Call(MonoBehaviour script, string method) { Assert.True(Engine.Call(script, method), method); }
     protected static string Loaded { get { return SceneManager.loaded.LastOrDefault(); } }
+    /// <summary>A creature's root (Animator and receiver) with one hittable part, on the ray ahead.</summary>
+    protected static events_dino Creature(string root, string rootTag, string part, string partTag, float z)
+    {
+        var dino = At(root, rootTag, 0, 0, z, typeof(Animator), typeof(events_dino)).GetComponent<events_dino>();
+        At(root + "/" + part, partTag, 0, 0, z, typeof(Collider));
+        return dino;
+    }
+
     protected static GameObject At(string path, string tag, float x, float y, float z, params System.Type[] components)
     {
         return Scene.Place(path, tag, new Vector3(x, y, z), components);
