@@ -359,11 +359,10 @@ namespace UnityEngine
 
         internal static void Deactivate(GameObject g)
         {
-            Walk(g, x =>
-            {
-                if (x.activeSelf) foreach (var b in x.components.OfType<MonoBehaviour>().ToList())
-                    if (b.awake && b.enabled) Call(b, "OnDisable");
-            });
+            foreach (var b in g.components.OfType<MonoBehaviour>().ToList())
+                if (b.awake && b.enabled) Call(b, "OnDisable");
+            foreach (var child in g.transform.children.ToList())
+                if (child.gameObject.activeSelf) Deactivate(child.gameObject);
         }
 
         static void Kill(Object o)
