@@ -8,7 +8,9 @@ using Xunit;
 /// <summary>Each test starts from empty preferences, no objects and fresh statics.</summary>
 public abstract class Play
 {
-    protected Play()
+    protected Play() { Fresh(); }
+
+    protected static void Fresh()
     {
         Scene.Clear();
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;

@@ -14,7 +14,7 @@ public class WeaponTests : Play
         Frame();
         Assert.Equal(1, weapon_MSBS_automatic.has_shot_sbs);
 
-        Scene.Clear();
+        Fresh();
         Scene.Add<weapon_MSBS_automatic>();
         Scene.Wake();
         Frame();
