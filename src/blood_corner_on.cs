@@ -18,7 +18,7 @@ public class blood_corner_on : MonoBehaviour {
 			player_been_hit = false;
 			stage_manager.lives_n--;
 
-			if (stage_manager.lives_n < stage.lives_ui.Length) {
+			if (stage_manager.lives_n >= 0 && stage_manager.lives_n < stage.lives_ui.Length) {
 				stage.lives_ui [stage_manager.lives_n].SetActive (false);
 				stage.lives_ui_left [stage_manager.lives_n].SetActive (false);
 			}
