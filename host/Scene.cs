@@ -16,6 +16,8 @@ public static class Scene
     public static readonly Assembly Scripts = typeof(start_manager).Assembly;
     public static readonly List<MonoBehaviour> scripts = new List<MonoBehaviour>();
     static readonly List<GameObject> sleeping = new List<GameObject>();
+    /// <summary>Objects the run placed by name; a field of that name is linked to them.</summary>
+    static readonly List<GameObject> placed = new List<GameObject>();
     static readonly Type[] assets = { typeof(AudioClip), typeof(Sprite), typeof(Material), typeof(RuntimeAnimatorController) };
 
     /// <summary>Empties the engine, the preferences and the statics of the scripts' classes.</summary>
@@ -72,6 +74,7 @@ public static class Scene
                 if (go != null) found.transform.parent = go.transform;
             }
             go = found;
+            placed.Add(go);
         }
         if (tag != "-") go.tag = tag;
         go.transform.position = position;
@@ -127,10 +130,10 @@ public static class Scene
 
     static object Existing(Type t, string name)
     {
-        if (t == typeof(GameObject)) return Engine.Objects.FirstOrDefault(g => g.name == name);
+        if (t == typeof(GameObject)) return placed.FirstOrDefault(g => g.name == name && g != null);
         var script = scripts.FirstOrDefault(t.IsInstanceOfType);
         if (script != null && t.Assembly == Scripts) return script;
-        var named = Engine.Objects.FirstOrDefault(g => g.name == name && g.GetComponentsInChildren<Component>(true).Any(t.IsInstanceOfType));
+        var named = placed.FirstOrDefault(g => g.name == name && g.GetComponentsInChildren<Component>(true).Any(t.IsInstanceOfType));
         return named == null ? null : named.GetComponentsInChildren<Component>(true).First(t.IsInstanceOfType);
     }
 
