@@ -76,4 +76,85 @@ public class CreatureTests : Play
         Assert.True(fight.rexes[1].activeSelf);
         Assert.Equal(1, fight.dummy_cam.GetInteger("Rex_wave"));
     }
+
+    [Fact]
+    public void J20_receivers_resume_hide_the_tail_and_the_piranha_swaps_its_death()
+    {
+        var dino = Creature("stego", "Enemy", "TAIL", "Target", 10);
+        var piranha = Scene.Add<events_piranha>();
+        var player = Scene.Add<audio_player>();
+        var sound = player.gameObject.AddComponent<AudioSource>();
+        dino.energy = 2;
+        Scene.Fill();
+        dino.health_bar.SetActive(false);
+        Scene.Wake();
+        dino.dino.speed = 0;
+        dino.SendMessage("Continuar_animacion");
+        Assert.Equal(1f, dino.dino.speed);
+        dino.SendMessage("health_bar_on");
+        Assert.True(dino.health_bar.activeSelf);
+        dino.SendMessage("Continuar");
+        Assert.True(rex_glow.REX_GLOW);
+        Assert.Equal(1, dino.energy);
+        Assert.False(dino.dino.GetBool("die"));
+        dino.SendMessage("Continuar_hit_head2");
+        Assert.True(dino.dino.GetBool("die"));
+        Assert.True(REX_Fighting_Manager.rexdie);
+        dino.SendMessage("hit_fall");
+        Assert.True(dino.dino.GetBool("hit_fall"));
+        Assert.False(dino.dino.GetBool("die"));
+
+        piranha.SendMessage("attack");
+        piranha.SendMessage("hit");
+        Assert.True(piranha.piranha.GetBool("hit"));
+        Assert.False(piranha.piranha.GetBool("attack"));
+        piranha.SendMessage("die_two");
+        Assert.True(piranha.piranha.GetBool("die_two"));
+        Assert.False(piranha.piranha.GetBool("hit"));
+        Assert.Equal("death_piranha", piranha.piranha.runtimeAnimatorController.name);
+
+        player.SendMessage("Play_handle");
+        Assert.Same(player.player_sfx[4], sound.clip);
+        Assert.Equal(0.2f, sound.volume);
+        player.SendMessage("Play_running");
+        Assert.Equal(0.7f, sound.volume);
+        Assert.Equal(2, sound.plays);
+        Assert.DoesNotContain(Debug.lines, l => l.StartsWith("Error"));
+    }
+
+    [Fact]
+    public void J20_J21_a_frilled_dilopho_spits_and_the_spit_takes_a_life()
+    {
+        stage_manager.lives_n = 2;
+        var stage = Scene.Add<stage_manager>();
+        stage.duracion_intros = new System.Collections.Generic.List<float> { 10f };
+        Scene.Add<blood_corner_on>();
+        var dilo = Scene.Add<events_DILOPHO_compog>();
+        Scene.Fill();
+        dilo.spit_particles.AddComponent<ParticleSystem>();
+        dilo.frill.gameObject.AddComponent<AudioSource>();
+        At("mouth", "-", 0, 1, 0);
+        dilo.spit.transform.parent = GameObject.Find("mouth").transform;
+        dilo.blood_corner.SetActive(false);
+        Scene.Wake();
+        Frame();
+        dilo.SendMessage("frillear_on");
+        Assert.True(dilo.frill.GetBool("frillear"));
+        Assert.Equal(1, dilo.frill.GetComponent<AudioSource>().plays);
+        int objects = Engine.Objects.Count;
+        dilo.SendMessage("Spit");
+        Assert.Equal(objects, Engine.Objects.Count);
+        dilo.dilopho.SetBool("attack_frill", true);
+        dilo.SendMessage("Spit");
+        Assert.Equal(objects + 4, Engine.Objects.Count);
+        Assert.Same(GameObject.Find("mouth").transform, GameObject.Find("spit(Clone)").transform.parent);
+        Assert.True(dilo.blood_corner.activeSelf);
+        Frame();
+        Assert.Equal(1, stage_manager.lives_n);
+        Assert.False(stage.lives_ui[1].activeSelf);
+        Run(2.1f);
+        Assert.Equal(objects, Engine.Objects.Count);
+        dilo.SendMessage("frillear_off");
+        Assert.False(dilo.frill.GetBool("frillear"));
+    }
 }

@@ -39,4 +39,33 @@ public class LivesTests : Play
         Assert.Equal("MAIN_MENU_VR", Loaded);
         Assert.Equal(5, stage_manager.lives_n);
     }
+
+    [Fact]
+    public void J21_game_over_fades_the_score_out_without_a_next_wave_and_blood_fades_faster_below_zero()
+    {
+        PlayerPrefs.SetString("KEY_fire", "Joystick1Button2");
+        var rig = Scene.Add<player_run_walk>();
+        rig.gameObject.AddComponent<Animator>();
+        var corners = Scene.Add<blood_corners>();
+        var sprite = corners.gameObject.AddComponent<SpriteRenderer>();
+        Scene.Fill();
+        rig.score_GO.AddComponent<Animator>();
+        Scene.Wake();
+        Run(0.1f);
+        stage_manager.GAMEOVER_ON = true;
+        rig.SendMessage("show_score");
+        Assert.False(rig.score_GO.activeSelf);
+        rig.score_GO.SetActive(true);
+        Run(5.9f);
+        Assert.True(rig.score_GO.activeSelf);
+        Run(0.2f);
+        Assert.False(rig.score_GO.activeSelf);
+        Assert.False(stage_manager.wave_up);
+        Assert.False(corners.gameObject.activeSelf);
+
+        stage_manager.lives_n = -1;
+        corners.gameObject.SetActive(true);
+        Run(0.2f);
+        Assert.InRange(sprite.color.a, 0.18f, 0.22f);
+    }
 }
