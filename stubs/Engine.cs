@@ -255,10 +255,9 @@ namespace UnityEngine
             PlayerPrefs.DeleteAll(); Input.Reset(); Debug.lines.Clear(); GUI.labels.Clear();
             SceneManager.Reset(); Application.opened.Clear(); Application.quit = false;
             Application.internetReachability = Application.MachineReachability();
-            AudioListener.volume = 1f; EventSystem_Reset();
+            AudioListener.volume = 1f; EventSystems.EventSystem.current = new EventSystems.EventSystem();
             RenderSettings.fogMode = FogMode.ExponentialSquared; RenderSettings.fogColor = Color.clear; RenderSettings.fogDensity = 0f; RenderSettings.ambientLight = Color.clear;
         }
-        static void EventSystem_Reset() { EventSystems.EventSystem.current = new EventSystems.EventSystem(); }
 
         /// <summary>Runs one frame of deltaTime seconds.</summary>
         public static void Frame(float deltaTime)
