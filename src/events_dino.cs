@@ -13,50 +13,24 @@ public class events_dino : MonoBehaviour
     public GameObject health_bar;
     public GameObject target_tail;
 
-    void hit()
+    static readonly string[] flags = { "hit", "die", "die_two", "hit_head", "hit_fall" };
+
+    // Raises the one flag and clears the other four.
+    void Only(string flag)
     {
-        dino.SetBool("hit", true);
-        dino.SetBool("die", false);
-        dino.SetBool("die_two", false);
-        dino.SetBool("hit_head", false);
-        dino.SetBool("hit_fall", false);
+        foreach (string f in flags)
+            dino.SetBool(f, f == flag);
     }
 
-    void die()
-    {
-        dino.SetBool("die", true);
-        dino.SetBool("hit", false);
-        dino.SetBool("die_two", false);
-        dino.SetBool("hit_head", false);
-        dino.SetBool("hit_fall", false);
-    }
+    void hit() { Only("hit"); }
 
-    void die_two()
-    {
-        dino.SetBool("die_two", true);
-        dino.SetBool("hit", false);
-        dino.SetBool("die", false);
-        dino.SetBool("hit_head", false);
-        dino.SetBool("hit_fall", false);
-    }
+    void die() { Only("die"); }
 
-    void hit_head()
-    {
-        dino.SetBool("hit_head", true);
-        dino.SetBool("hit", false);
-        dino.SetBool("die", false);
-        dino.SetBool("die_two", false);
-        dino.SetBool("hit_fall", false);
-    }
+    void die_two() { Only("die_two"); }
 
-    void hit_fall()
-    {
-        dino.SetBool("hit_fall", true);
-        dino.SetBool("hit", false);
-        dino.SetBool("die", false);
-        dino.SetBool("die_two", false);
-        dino.SetBool("hit_head", false);
-    }
+    void hit_head() { Only("hit_head"); }
+
+    void hit_fall() { Only("hit_fall"); }
 
     void Continuar_animacion()
     {
