@@ -499,8 +499,8 @@ public class stage_manager : MonoBehaviour
 
 
         // In campaign mode the saved level rises by one, and a new scene is loaded only while the
-        // old level is below 4; at 4 or above it returns and wave_up stays set, so this runs again
-        // every frame.
+        // old level is below 4; at 4 or above wave_up is cleared and it returns, so the level rises
+        // once.
         if (wave_n >= 1)
         {
 
@@ -522,7 +522,7 @@ public class stage_manager : MonoBehaviour
                     if (player_level < 4)
                         SceneManager.LoadScene("MAIN_MENU_VR");           // LEVEL UP
                     else
-                        return;
+                    { wave_up = false; return; }
 
                 }
 
@@ -538,7 +538,7 @@ public class stage_manager : MonoBehaviour
                     if (player_level < 4)
                         SceneManager.LoadScene("MENU_ISLAND_VR");        // LEVEL UP
                     else
-                        return;
+                    { wave_up = false; return; }
 
 
                 }

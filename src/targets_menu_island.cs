@@ -1094,6 +1094,9 @@ public class targets_menu_island : MonoBehaviour
         SPINO_HEAD.SetActive(false);
         SPINO_BODY.SetActive(false);
 
+        STEGO_HEAD.SetActive(false);
+        STEGO_BODY.SetActive(false);
+
     }
    
     /// <summary>

@@ -1,7 +1,8 @@
 /*
  * Stand-in for the engine components and assets the scripts touch: Collider (a sphere), Camera,
  * Light, renderers, Animator (parameters, speed and a state its driver sets by name, no
- * transitions), legacy Animation, AudioSource, AudioListener, GUITexture and GUI. Nothing is drawn
+ * transitions; parameters and state go back to their defaults when its object is switched off),
+ * legacy Animation, AudioSource, AudioListener, GUITexture and GUI. Nothing is drawn
  * or played.
  */
 using System;
@@ -92,6 +93,8 @@ namespace UnityEngine
         public bool IsInTransition(int layerIndex) { return false; }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { state = state }; }
         public void Play(string stateName) { state = stateName; }
+        /// <summary>Back to the controller's defaults, as when its object is deactivated; speed stays.</summary>
+        internal void Rebind() { values.Clear(); state = ""; }
 
         /// <summary>Every parameter set so far, by name.</summary>
         public IDictionary<string, object> Parameters()

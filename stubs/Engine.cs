@@ -360,6 +360,7 @@ namespace UnityEngine
         {
             foreach (var b in g.components.OfType<MonoBehaviour>().ToList())
                 if (b.awake && b.enabled) Call(b, "OnDisable");
+            foreach (var a in g.components.OfType<Animator>()) a.Rebind();
             foreach (var child in g.transform.children.ToList())
                 if (child.gameObject.activeSelf) Deactivate(child.gameObject);
         }

@@ -1,6 +1,7 @@
 /*
  * Stand-in for the mobile ads plugin (an ad service): nothing goes over the network; a load
- * reports loaded, a show reports opened then closed, as a viewer closing the ad at once.
+ * reports loaded, or fails with a network error when the phone has no connection; a show reports
+ * opened then closed, as a viewer closing the ad at once.
  */
 using System;
 using UnityEngine;
@@ -14,12 +15,19 @@ public static class GoogleMobileAd
     public static event Action OnInterstitialClosed;
     public static event Action<int> OnInterstitialFailedLoading;
 
+    /// <summary>The error code a load fails with when there is no connection.</summary>
+    public const int NetworkError = 2;
+
     /// <summary>How many interstitials were shown.</summary>
     public static int shown;
 
     public static void Init() { Debug.Log("ads: init"); }
     public static void SetGender(GoogleGender gender) { }
-    public static void LoadInterstitialAd() { if (OnInterstitialLoaded != null) OnInterstitialLoaded(); }
+    public static void LoadInterstitialAd()
+    {
+        if (Application.internetReachability == NetworkReachability.NotReachable) { if (OnInterstitialFailedLoading != null) OnInterstitialFailedLoading(NetworkError); }
+        else if (OnInterstitialLoaded != null) OnInterstitialLoaded();
+    }
     public static void ShowInterstitialAd()
     {
         shown++;

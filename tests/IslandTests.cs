@@ -49,6 +49,19 @@ public class IslandTests : Play
     }
 
     [Fact]
+    public void J12_another_dino_after_the_stego_hides_the_stego_markers()
+    {
+        PlayerPrefs.SetInt("CurrentPlayer", 1);
+        PlayerPrefs.SetInt("P1level", 3);
+        var island = Island();
+        island.SetStego();
+        island.STEGO_HEAD.SetActive(true);
+        island.SetTrike();
+        Assert.False(island.STEGO_BODY.activeSelf || island.STEGO_HEAD.activeSelf);
+        Assert.True(island.TRIKE_BODY.activeSelf);
+    }
+
+    [Fact]
     public void J12_3D_finished_campaign_at_level_5_starts_again_from_0()
     {
         start_manager.VR_MODE = false;

@@ -109,4 +109,16 @@ public class LaunchTests : Play
         Assert.Equal("5_BASE", Loaded);
         Assert.True(card.target_novr.activeSelf);
     }
+
+    [Fact]
+    public void J10_3D_not_bought_and_offline_launches_without_the_ad()
+    {
+        start_manager.VR_MODE = false;
+        Application.internetReachability = NetworkReachability.NotReachable;
+        var card = Card();
+        card.LAUNCH_ST1();
+        Run(1.2f);
+        Assert.Equal("1_JUNGLE", Loaded);
+        Assert.Equal(0, GoogleMobileAd.shown);
+    }
 }

@@ -69,6 +69,44 @@ public class ScoreTests : Play
     }
 
     [Fact]
+    public void J23_wave_1_after_wave_0_counts_up_again_and_shows_the_record_star()
+    {
+        PlayerPrefs.SetInt("Purchased", 1);
+        PlayerPrefs.SetInt("CurrentPlayer", 1);
+        PlayerPrefs.SetString("KEY_fire", "Joystick1Button2");
+        launch_card.launch_counter = 2;
+        var rig = Scene.Add<player_run_walk>();
+        rig.gameObject.AddComponent<Animator>();
+        var score = Scene.Add<SCORE>();
+        score.gameObject.AddComponent<AudioSource>();
+        score.gameObject.AddComponent<Animator>();
+        rig.score_GO = score.gameObject;
+        Scene.Fill();
+        score.push_text.AddComponent<Text>();
+        score.stars[0].AddComponent<Animator>();
+        foreach (var star in score.stars) star.SetActive(false);
+        rig.fadex.gameObject.SetActive(false);
+        Scene.Wake();
+        Run(0.1f);
+        foreach (int wave in new[] { 0, 1 })
+        {
+            Wave(wave);
+            rig.SendMessage("show_score");
+            Run(5f);
+            Assert.Equal(wave == 0 ? "0" : "26050", score.textos_score[0].text);
+            Run(25f);
+            Assert.Equal(wave == 0 ? "26050" : "52100", score.textos_score[0].text);
+            Input.Press("Mouse 0");
+            Frame();
+            Input.Release("Mouse 0");
+            Run(4.2f);
+            Assert.False(score.gameObject.activeSelf);
+        }
+        Assert.Equal(52100, PlayerPrefs.GetInt("L2HI"));
+        Assert.True(score.stars[0].activeSelf);
+    }
+
+    [Fact]
     public void J23_3D_record_is_kept_when_not_beaten()
     {
         start_manager.VR_MODE = false;

@@ -75,6 +75,25 @@ public class WaveTests : Play
         Assert.Equal(!vr && type == 1 ? 3 : 2, PlayerPrefs.GetInt("P2level3d"));
     }
 
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void J24_the_last_stage_raises_the_level_once_into_the_boss_fight(bool vr)
+    {
+        start_manager.VR_MODE = vr;
+        PlayerPrefs.SetInt("CurrentPlayer", 1);
+        PlayerPrefs.SetInt("CurrentPlayer3d", 1);
+        PlayerPrefs.SetInt("P1level", 4);
+        PlayerPrefs.SetInt("P1level3d", 4);
+        var (rig, stage) = Stage(true);
+        stage_manager.wave_n = 1;
+        FireOnTheScore(rig);
+        Run(7f);
+        Assert.Equal(5, PlayerPrefs.GetInt(vr ? "P1level" : "P1level3d"));
+        Assert.False(stage_manager.wave_up);
+        Assert.Null(Loaded);
+    }
+
     [Fact]
     public void J24_fadex_game_out_advances_the_stage_state()
     {
