@@ -18,6 +18,8 @@ public static class Scene
     static readonly List<GameObject> sleeping = new List<GameObject>();
     /// <summary>Objects the run placed by name; a field of that name is linked to them.</summary>
     static readonly List<GameObject> placed = new List<GameObject>();
+    /// <summary>Objects the run placed as element N of a script's array or list field.</summary>
+    static readonly Dictionary<(Component, string, int), GameObject> elements = new Dictionary<(Component, string, int), GameObject>();
     static readonly Type[] assets = { typeof(AudioClip), typeof(Sprite), typeof(Material), typeof(RuntimeAnimatorController) };
 
     /// <summary>Empties the engine, the preferences and the statics of the scripts' classes.</summary>
@@ -27,6 +29,8 @@ public static class Scene
         GoogleMobileAd.Reset();
         scripts.Clear();
         sleeping.Clear();
+        placed.Clear();
+        elements.Clear();
         if (statics == null)
         {
             statics = new Dictionary<FieldInfo, object>();
@@ -76,6 +80,19 @@ public static class Scene
             go = found;
             placed.Add(go);
         }
+        return Setup(go, tag, position, components);
+    }
+
+    /// <summary>A new object, named after the field, that stands as element N of the script's array or list field.</summary>
+    public static GameObject PlaceElement(Component script, string field, int index, string tag, Vector3 position, params Type[] components)
+    {
+        var f = script.GetType().GetField(field);
+        if (f == null || ElementOf(f.FieldType) == null || !Fillable(ElementOf(f.FieldType))) throw new ArgumentException(field + " is not an array or list of objects");
+        return elements[(script, field, index)] = Setup(Asleep(field), tag, position, components);
+    }
+
+    static GameObject Setup(GameObject go, string tag, Vector3 position, Type[] components)
+    {
         if (tag != "-") go.tag = tag;
         go.transform.position = position;
         foreach (var type in components)
@@ -85,6 +102,8 @@ public static class Scene
         }
         return go;
     }
+
+    public static Type ElementOf(Type t) { return t.IsArray ? t.GetElementType() : t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null; }
 
     /// <summary>Fills every empty public field of the run's scripts.</summary>
     public static void Fill()
@@ -107,17 +126,35 @@ public static class Scene
         foreach (var f in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
         {
             object value = f.GetValue(script);
-            Type t = f.FieldType, element = t.IsArray ? t.GetElementType() : t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null;
+            Type t = f.FieldType, element = ElementOf(t);
+            var own = elements.Where(e => e.Key.Item1 == script && e.Key.Item2 == f.Name).ToDictionary(e => e.Key.Item3, e => Part(e.Value, element));
             if (element != null && Fillable(element) && (value == null || ((ICollection)value).Count == 0))
             {
-                var items = Enumerable.Range(0, 20).Select(i => Make(element, f.Name, depth)).ToArray();
+                var items = Enumerable.Range(0, Math.Max(20, own.Keys.DefaultIfEmpty().Max() + 1)).Select(i => own.ContainsKey(i) ? own[i] : Make(element, f.Name, depth)).ToArray();
                 var array = Array.CreateInstance(element, items.Length);
                 items.CopyTo(array, 0);
                 f.SetValue(script, t.IsArray ? array : Activator.CreateInstance(t, array));
             }
+            else if (element != null)
+                foreach (var e in own.Where(e => e.Key < ((IList)value).Count)) ((IList)value)[e.Key] = e.Value;
             else if (Fillable(t) && (value == null || (value is UnityEngine.Object && (UnityEngine.Object)value == null)))
-                f.SetValue(script, Own(script, t) ?? Existing(t, f.Name) ?? Make(t, f.Name, depth));
+                f.SetValue(script, Placed(t, f.Name) ?? Own(script, t) ?? Existing(t) ?? Make(t, f.Name, depth));
         }
+    }
+
+    /// <summary>The object itself, or its component of that type (added when it has none).</summary>
+    static object Part(GameObject go, Type t)
+    {
+        if (t == typeof(GameObject)) return go;
+        return go.GetComponents<Component>().FirstOrDefault(t.IsInstanceOfType) ?? Attach(go, t);
+    }
+
+    /// <summary>A component added as the scene has it: a Button or Toggle with the Image it draws.</summary>
+    static Component Attach(GameObject go, Type t)
+    {
+        var c = go.AddComponent(t);
+        if (c is UnityEngine.UI.Button || c is UnityEngine.UI.Toggle) go.AddComponent<UnityEngine.UI.Image>();
+        return c;
     }
 
     static bool Fillable(Type t) { return typeof(UnityEngine.Object).IsAssignableFrom(t); }
@@ -128,13 +165,19 @@ public static class Scene
         return typeof(Component).IsAssignableFrom(t) && !typeof(Transform).IsAssignableFrom(t) ? script.gameObject.GetComponents<Component>().FirstOrDefault(t.IsInstanceOfType) : null;
     }
 
-    static object Existing(Type t, string name)
+    /// <summary>An object placed under the field's name, or its component of that type.</summary>
+    static object Placed(Type t, string name)
     {
         if (t == typeof(GameObject)) return placed.FirstOrDefault(g => g.name == name && g != null);
-        var script = scripts.FirstOrDefault(t.IsInstanceOfType);
-        if (script != null && t.Assembly == Scripts) return script;
-        var named = placed.FirstOrDefault(g => g.name == name && g.GetComponentsInChildren<Component>(true).Any(t.IsInstanceOfType));
+        var named = placed.FirstOrDefault(g => g.name == name && g != null && g.GetComponentsInChildren<Component>(true).Any(t.IsInstanceOfType));
         return named == null ? null : named.GetComponentsInChildren<Component>(true).First(t.IsInstanceOfType);
+    }
+
+    /// <summary>Another script of the run of that type.</summary>
+    static object Existing(Type t)
+    {
+        var script = scripts.FirstOrDefault(t.IsInstanceOfType);
+        return script != null && t.Assembly == Scripts ? script : null;
     }
 
     static object Make(Type t, string name, int depth)
@@ -148,7 +191,7 @@ public static class Scene
         var go = Asleep(name);
         if (t == typeof(GameObject)) return go;
         if (typeof(Transform).IsAssignableFrom(t)) return go.transform;
-        var c = go.AddComponent(t);
+        var c = Attach(go, t);
         if (depth < 1 && t.Assembly == Scripts) Fill(c, depth + 1);
         return c;
     }

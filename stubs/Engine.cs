@@ -44,6 +44,7 @@ namespace UnityEngine
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             Engine.Remap(copy, map);
+            if (Engine.instantiated != null) Engine.instantiated(copy);
             if (copy.activeInHierarchy) Engine.Activate(copy);
             return (T)map[original];
         }
@@ -243,6 +244,9 @@ namespace UnityEngine
         /// <summary>While a scene loads, scripts get no Awake or OnEnable; Awaken runs them after.</summary>
         public static bool loading;
 
+        /// <summary>Told of each copy Instantiate makes and of each GameObject destroyed.</summary>
+        public static Action<GameObject> instantiated, destroyed;
+
         /// <summary>Every live GameObject, in creation order.</summary>
         public static IReadOnlyList<GameObject> Objects { get { return objects; } }
 
@@ -330,10 +334,15 @@ namespace UnityEngine
         {
             var m = Find(target.GetType(), method);
             if (m == null) return false;
-            var args = m.GetParameters().Select(p => p.DefaultValue).ToArray();
+            Call(target, m, m.GetParameters().Select(p => p.DefaultValue).ToArray());
+            return true;
+        }
+
+        /// <summary>Calls the method with these arguments, as a button's onClick with a value does.</summary>
+        public static void Call(MonoBehaviour target, MethodInfo m, object[] args)
+        {
             var result = Guard(() => m.Invoke(target, args));
             if (result is IEnumerator) target.StartCoroutine((IEnumerator)result);
-            return true;
         }
 
         /// <summary>Awake once, then OnEnable, as a scene object wakes.</summary>
@@ -379,6 +388,7 @@ namespace UnityEngine
                 return;
             }
             if (g.activeInHierarchy) Deactivate(g);
+            if (destroyed != null) destroyed(g);
             Walk(g, x =>
             {
                 x.destroyed = true;
