@@ -25,9 +25,7 @@ public class BossTests : Play
         Assert.True(fight.rexes[0].activeSelf && fight.rex_enemy_managers[0].activeSelf);
 
         rig.SendMessage("show_score");
-        Input.Press("Mouse 0");
-        Frame();
-        Input.Release("Mouse 0");
+        Tap();
         Assert.True(rig.REX_FINAL.activeSelf);
         Assert.False(rig.REX_previo_FINAL.activeSelf);
         Assert.Equal(1, fight.estado_REX);
@@ -62,9 +60,7 @@ public class BossTests : Play
         Assert.True(rig.score_GO.activeSelf);
         Assert.True(fight.ya_rex_fin_counter);
 
-        Input.Press("Mouse 0");
-        Frame();
-        Input.Release("Mouse 0");
+        Tap();
         Assert.Equal(5, fight.estado_REX);
         Assert.True(fight.faders_rex_out[4].activeSelf);
         Run(2.1f);

@@ -19,6 +19,13 @@ public abstract class Play
 
     protected static void Run(float seconds) { Scene.Run(seconds); }
     protected static void Frame() { Engine.Frame(Scene.FrameTime); }
+    /// <summary>One tap on the screen: the Cardboard trigger, fire held for one frame.</summary>
+    protected static void Tap()
+    {
+        Input.Press("Mouse 0");
+        Frame();
+        Input.Release("Mouse 0");
+    }
     protected static void Call(MonoBehaviour script, string method) { Assert.True(Engine.Call(script, method), method); }
     protected static string Loaded { get { return SceneManager.loaded.LastOrDefault(); } }
     /// <summary>A creature's root (Animator and receiver) with one hittable part, on the ray ahead.</summary>

@@ -96,9 +96,7 @@ public class ScoreTests : Play
             Assert.Equal(wave == 0 ? "0" : "26050", score.textos_score[0].text);
             Run(25f);
             Assert.Equal(wave == 0 ? "26050" : "52100", score.textos_score[0].text);
-            Input.Press("Mouse 0");
-            Frame();
-            Input.Release("Mouse 0");
+            Tap();
             Run(4.2f);
             Assert.False(score.gameObject.activeSelf);
         }

@@ -26,9 +26,7 @@ public class WaveTests : Play
     static void FireOnTheScore(player_run_walk rig)
     {
         rig.SendMessage("show_score");
-        Input.Press("Mouse 0");
-        Frame();
-        Input.Release("Mouse 0");
+        Tap();
     }
 
     [Fact]
