@@ -321,7 +321,11 @@ static class Program
     {
         if (v is Text) return "\"" + ((Text)v).text + "\" " + ((Text)v).color;
         if (v is Toggle) return "isOn " + ((Toggle)v).isOn;
-        if (v is Button) return "interactable " + ((Button)v).interactable + (((Button)v).GetComponent<Image>() == null ? "" : ", " + ((Button)v).GetComponent<Image>().color);
+        if (v is Button)
+        {
+            var image = ((Button)v).GetComponent<Image>();
+            return "interactable " + ((Button)v).interactable + (image == null ? "" : ", " + image.color);
+        }
         if (v is Graphic) return ((Graphic)v).color.ToString();
         if (v is SpriteRenderer) return ((SpriteRenderer)v).color.ToString();
         if (v is AudioSource) return "volume " + ((AudioSource)v).volume.ToString(C) + ", played " + ((AudioSource)v).plays;
