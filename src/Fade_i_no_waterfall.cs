@@ -55,8 +55,8 @@ public class Fade_i_no_waterfall : MonoBehaviour
             fade_in_on = false;
             fade_out_on = true;
             count_trans = 0;
-            // The next activation runs the fade-out, which starts again from full black.
-            transp2 = 1f;
+            // The next activation runs the fade-out, which starts again from clear.
+            transp2 = 0f;
             this.gameObject.SetActive(false);
         }
     }
@@ -77,8 +77,8 @@ public class Fade_i_no_waterfall : MonoBehaviour
             fade_out_on = false;
             fade_in_on = true;
             count_trans = 0;
-            // The next activation runs the fade-in again, starting from clear.
-            transp2 = 0f;
+            // The next activation runs the fade-in again, starting from full black.
+            transp2 = 1f;
             this.gameObject.SetActive(false);
         }
     }

@@ -47,10 +47,10 @@ public class intro_RAPTORS: MonoBehaviour {
 
 		if (start_manager.VR_MODE == false) {
 
-			// Campaign (9) looks up the next level's wave1 flag; otherwise the chosen stage number
-			// is used directly.
+			// Campaign (9) looks up the next level's wave1 flag, capped at stage 5; otherwise the
+			// chosen stage number is used directly.
 			if (launch_card.launch_counter == 9) {
-				int nueva_fase = PlayerPrefs.GetInt ("P" + player_num + "level3d") + 1;
+				int nueva_fase = Mathf.Min (PlayerPrefs.GetInt ("P" + player_num + "level3d") + 1, 5);
 				intro_by_player = PlayerPrefs.GetInt ("P" + player_num + "fase" + nueva_fase + "3dwave1");
 			} else {
 				intro_by_player = PlayerPrefs.GetInt ("P" + player_num + "fase" + launch_card.launch_counter + "3dwave1");
@@ -81,8 +81,7 @@ public class intro_RAPTORS: MonoBehaviour {
 
 
 
-			// The stage number here is capped at 5, but the lookup above is not, so after level 5
-			// the read and written keys differ.
+			// The stage number here is capped at 5, as in the lookup above.
 			if (launch_card.launch_counter == 9) {
 
 				fase_launched = PlayerPrefs.GetInt ("P" + PlayerPrefs.GetInt ("CurrentPlayer3d") + "level3d");
@@ -111,7 +110,7 @@ public class intro_RAPTORS: MonoBehaviour {
 
 
 			if (launch_card.launch_counter == 9) {
-				int nueva_fase = PlayerPrefs.GetInt ("P" + player_num + "level") + 1;
+				int nueva_fase = Mathf.Min (PlayerPrefs.GetInt ("P" + player_num + "level") + 1, 5);
 				intro_by_player = PlayerPrefs.GetInt ("P" + player_num + "fase" + nueva_fase + "wave1");
 			} else {
 				intro_by_player = PlayerPrefs.GetInt ("P" + player_num + "fase" + launch_card.launch_counter + "wave1");

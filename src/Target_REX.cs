@@ -29,6 +29,7 @@ public class Target_REX : MonoBehaviour {
 	public AudioClip target_set;
 
 	public float target_final_size = 0.3f;
+	float base_final_size;
 	public float target_distance_to_camera = 10f;
 	Color A = Color.white;
 
@@ -40,6 +41,10 @@ public class Target_REX : MonoBehaviour {
 	Vector3 origsize;
 
 	public SpriteRenderer target_rota;
+
+	void Awake () {
+		base_final_size = target_final_size;
+	}
 
 	// Use this for initialization
 	void Start () {
@@ -55,8 +60,8 @@ public class Target_REX : MonoBehaviour {
 		Vector3 direction = lookat.transform.position - target.transform.position;
 		float distance = direction.magnitude;
 
-		// Far animals get a larger marker, 0.3 becomes 0.4; this adds again on every enable, so
-		// the size grows with each one.
+		// Far animals get a larger marker, 0.3 becomes 0.4, counted from the set size on every enable.
+		target_final_size = base_final_size;
 		if (distance > 35f) {
 		
 			target_final_size += 0.1f;

@@ -178,7 +178,7 @@ public class Weapon_MSBS_as_SG2 : MonoBehaviour {
 
 			if (!m1.GetBool ("is_pumping") && !Trigger_press && shot_interval>shot_interval_limit) {
 
-				if (Input.GetButton ("Mouse 0") || Input.GetAxis(fire_joy)>0.1f || Input.GetKeyDown(keycodeResult)) {
+				if (Cardboard.SDK.Triggered || Input.GetButton ("Mouse 0") || Input.GetAxis(fire_joy)>0.1f || Input.GetKeyDown(keycodeResult)) {
 
 
 					if (sg_counter > 0.1) {

@@ -241,6 +241,12 @@ public class weapon_anim : MonoBehaviour {
          poton.SendMessage("die_two");
          stage_manager.HITS_wave_n ++;
       }
+      if(hitObject.name == "HEAD")
+      {
+         stage_manager.HITS_wave_n ++;
+         stage_manager.HEADSHOTS_wave_n ++;
+         poton.SendMessage("hit_head");
+      }
       if(hitObject.name == "COMP_BODY")
       {
          // COMP_BODY expects the root's first child to carry the Animator; a creature mid-jump

@@ -91,9 +91,7 @@ public class Weapon_anim_SG : MonoBehaviour {
           // shots are at least recharge_time apart, e.g. 1.1 s by default.
           if(!Trigger_press && sg_counter < 0.1f)
           {
-             // The headset trigger is not checked here, so Cardboard input alone passes the outer
-             // test but never fires.
-             if(Input.GetButton ("Mouse 0") || Input.GetAxis(fire_joy) > 0.1f|| Input.GetKeyDown(keycodeResult))
+             if(Cardboard.SDK.Triggered || Input.GetButton ("Mouse 0") || Input.GetAxis(fire_joy) > 0.1f|| Input.GetKeyDown(keycodeResult))
              {
                 sg_counter = recharge_time;
                 m1.SetBool("fire_sg",true);

@@ -291,6 +291,7 @@ public class player_run_walk : MonoBehaviour
 			{
 				score_GO.SetActive (false);
                 transb = 0;
+                trans = 0;
 				if (activate) 
 				{
 					// This flag is raised only once per fade, because activate is cleared straight

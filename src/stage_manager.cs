@@ -583,6 +583,7 @@ public class stage_manager : MonoBehaviour
         duracion_intro = duracion_intros[wave_n];
 
         sceneries[wave_n].SetActive(true);                  //ACTIVANDO ESCENARIOS
+        lights_off[wave_n].SetActive(true);
 
 
         wave.gameObject.SetActive(false);

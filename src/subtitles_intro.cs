@@ -42,9 +42,9 @@ public class subtitles_intro : MonoBehaviour
 
 
 
-        // Stops one short of the end because each step reads the next trigger, so the last phrase
-        // is never shown; frase_trigger needs as many entries as frases.
-        for (int i = 0; i < frases.Count - 1; i++)
+        // frase_trigger needs as many entries as frases; the last phrase has no next trigger to
+        // fade out before.
+        for (int i = 0; i < frases.Count; i++)
         {
             if (subtitle_counter == frase_trigger[i])
             {
@@ -53,7 +53,7 @@ public class subtitles_intro : MonoBehaviour
                 text_alpha = text_alpha + Time.deltaTime * 2f;
             }
 
-            if (subtitle_counter == frase_trigger[i + 1] - 2)
+            if (i + 1 < frases.Count && subtitle_counter == frase_trigger[i + 1] - 2)
             {
                 text_alpha = text_alpha - Time.deltaTime * 2f;
             }

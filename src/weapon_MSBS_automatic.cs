@@ -149,7 +149,7 @@ public class weapon_MSBS_automatic : MonoBehaviour {
 				
 
 			if (not_pumping && not_holster && sg_counter < 0.38f
-				&& !zasca && Input.GetButton("Mouse 0")) {
+				&& !zasca && (Cardboard.SDK.Triggered || Input.GetButton("Mouse 0") || Input.GetAxis(fire_joy)>0f)) {
 
 					sg_counter = 0.6f;
 					m1.SetBool ("msbs_single", true);
@@ -357,8 +357,6 @@ public class weapon_MSBS_automatic : MonoBehaviour {
 		if (M1_impact_counter > 5) {
 
 			M1_impact_counter = 0;
-
-			stage_manager.SHOTS_wave_n ++;
 		}
 		if (Physics.Raycast (hit_crosshair.transform.position, hit_crosshair.transform.forward, out hit)) {
 

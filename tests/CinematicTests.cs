@@ -67,6 +67,8 @@ public class CinematicTests : Play
         Assert.InRange(text.color.a, -0.05f, 0.05f);
         Run(1.5f);
         Assert.Equal("two", text.text);
+        Run(3.6f);
+        Assert.Equal("three", text.text);
 
         deaths.SendMessage("Muere_raptor1");
         var audio = deaths.GetComponent<AudioSource>();

@@ -110,7 +110,7 @@ public class MarkerTests : Play
         Assert.Equal(new Vector3(0, 0, 25), glow.transform.position);
         Assert.Equal(Vector3.forward, billboard.transform.forward);
         Assert.Equal(new Vector3(Screen.width / 2f, Screen.height / 2f, 20), bullseye.transform.position);
-        Assert.True(rex.transform.localScale.x < 1f);
+        Assert.Equal(0.4f, rex.transform.localScale.x, 3);
         Assert.Equal(1f, rex.target_rota.color.a);
         Assert.InRange(stego.GetComponent<SpriteRenderer>().color.a, 1f, 1.1f);
         head.SendMessage("PlayPredatorRota");
@@ -118,5 +118,8 @@ public class MarkerTests : Play
         rex.gameObject.SetActive(false);
         Assert.False(rex.target.gameObject.activeSelf);
         Assert.Equal(Vector3.one, rex.transform.localScale);
+        rex.gameObject.SetActive(true);
+        Run(0.9f);
+        Assert.Equal(0.4f, rex.transform.localScale.x, 3);
     }
 }

@@ -116,15 +116,19 @@ public class SceneryTests : Play
         Assert.InRange(fadeIn.GetComponent<SpriteRenderer>().color.a, 0.1f, 0.2f);
         Assert.InRange(fadeIn.waterfall.volume, 0.08f, 0.1f);
         Run(0.6f);
-        Assert.InRange(bridge.spriteRenderer.color.a, 0.4f, 0.5f);
+        Assert.InRange(bridge.spriteRenderer.color.a, 0.45f, 0.55f);
         Assert.InRange(bridge.sfx.volume, 0.03f, 0.05f);
         Assert.False(waterfall.gameObject.activeSelf);
-        Assert.InRange(Fade_i_no_waterfall.transp2, 1f, 1.02f);
+        Assert.InRange(Fade_i_no_waterfall.transp2, 0f, 0.02f);
         waterfall.gameObject.SetActive(true);
         Run(0.5f);
-        Assert.InRange(waterfall.GetComponent<SpriteRenderer>().color.a, 1.4f, 1.5f);
+        Assert.InRange(waterfall.GetComponent<SpriteRenderer>().color.a, 0.45f, 0.55f);
         Run(0.6f);
         Assert.False(fadeIn.gameObject.activeSelf);
+        Assert.False(waterfall.gameObject.activeSelf);
+        waterfall.gameObject.SetActive(true);
+        Run(0.5f);
+        Assert.InRange(waterfall.GetComponent<SpriteRenderer>().color.a, 0.45f, 0.55f);
 
         rocks.trans = 1;
         rocks.sfx.volume = 0;

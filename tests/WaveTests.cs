@@ -17,7 +17,7 @@ public class WaveTests : Play
         Scene.Fill();
         rig.score_GO.AddComponent<Animator>();
         rig.fadex.gameObject.SetActive(false);
-        foreach (var g in stage.sceneries.Concat(stage.intros)) g.SetActive(false);
+        foreach (var g in stage.sceneries.Concat(stage.intros).Concat(stage.lights_off)) g.SetActive(false);
         Scene.Wake();
         Frame();
         return (rig, stage);
@@ -46,7 +46,7 @@ public class WaveTests : Play
         Run(0.2f);
         Assert.Equal(1, stage_manager.wave_n);
         Assert.False(rig.score_GO.activeSelf);
-        Assert.True(stage.sceneries[1].activeSelf && stage.intros[1].activeSelf);
+        Assert.True(stage.sceneries[1].activeSelf && stage.intros[1].activeSelf && stage.lights_off[1].activeSelf);
         Assert.False(stage.sceneries[0].activeSelf || stage.intros[0].activeSelf);
         Assert.Equal(12f, stage_manager.duracion_intro);
         Assert.False(stage_manager.wave_up);

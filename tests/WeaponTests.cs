@@ -13,7 +13,7 @@ public class WeaponTests : Play
         Frame();
         Input.Press("J1_B5");
         Frame();
-        Assert.Equal(1, weapon_MSBS_automatic.has_shot_sbs);
+        Assert.Equal(1, stage_manager.SHOTS_wave_n);
 
         Fresh();
         Scene.Add<weapon_MSBS_automatic>();
@@ -21,7 +21,7 @@ public class WeaponTests : Play
         Frame();
         Input.Press("J1_B2");
         Frame();
-        Assert.Equal(1, weapon_MSBS_automatic.has_shot_sbs);
+        Assert.Equal(1, stage_manager.SHOTS_wave_n);
     }
 
     [Fact]
@@ -81,6 +81,24 @@ public class WeaponTests : Play
         Assert.Equal(part != "TAIL", dino.dino.GetBool("slow_tail"));
         Assert.Equal(part == "HEAD" || part == "HEAD_RAPTOR", Engine.Objects.Any(g => g.name == "headshot_text(Clone)"));
         Assert.Equal(part == "HEAD_TRIKE", shotgun.GetComponent<AudioSource>().clip == shotgun.rebote);
+    }
+
+    [Fact]
+    public void J19_J20_a_rifle_headshot_counts_and_reaches_the_creature()
+    {
+        Random.InitState(7);
+        var rifle = Weapon<weapon_anim>();
+        var dino = Creature("trike", "-", "HEAD", "Target", 10);
+        Scene.Fill();
+        rifle.blood_impact.AddComponent<ParticleSystem>();
+        rifle.M1_impact.AddComponent<ParticleSystem>();
+        Scene.Wake();
+        Frame();
+        Input.Press("Mouse 0");
+        Run(0.9f);
+        Assert.Equal(1, stage_manager.HITS_wave_n);
+        Assert.Equal(1, stage_manager.HEADSHOTS_wave_n);
+        Assert.True(dino.dino.GetBool("hit_head"));
     }
 
     [Fact]
