@@ -15,6 +15,7 @@ public class PLAYERS_manager : MonoBehaviour {
 	private string letter;
 	private string button_name;
 	private Text PLAYER_input_temp_name;
+	private bool name_cleared;
 	public Text input_P1;
 	public Text input_P2;
 	public Text input_P3;
@@ -261,9 +262,9 @@ public class PLAYERS_manager : MonoBehaviour {
 
 		if (main_menu_GAME_SETUP.PLAYER_ACTIVE == 1) 
 		{
-			// The first keystroke clears the field while it still shows the saved name, so typing
-			// replaces the name instead of adding to it.
-			if (string.Equals(input_P1.text, PLAYER_input_temp_name.text)) 
+			// The first keystroke of an edit clears the field while it still shows the saved name, so
+			// typing replaces the name instead of adding to it.
+			if (!name_cleared && string.Equals(input_P1.text, PLAYER_input_temp_name.text)) 
 			{
 				input_P1.text = string.Empty;
 
@@ -279,7 +280,7 @@ public class PLAYERS_manager : MonoBehaviour {
 		if (main_menu_GAME_SETUP.PLAYER_ACTIVE == 2 ) 
 		{
 
-			if (string.Equals(input_P2.text, PLAYER_input_temp_name.text)) 
+			if (!name_cleared && string.Equals(input_P2.text, PLAYER_input_temp_name.text)) 
 			{
 				input_P2.text = string.Empty;
 
@@ -293,7 +294,7 @@ public class PLAYERS_manager : MonoBehaviour {
 
 		if (main_menu_GAME_SETUP.PLAYER_ACTIVE == 3 ) 
 		{
-			if (string.Equals(input_P3.text, PLAYER_input_temp_name.text)) 
+			if (!name_cleared && string.Equals(input_P3.text, PLAYER_input_temp_name.text)) 
 			{
 				input_P3.text = string.Empty;
 
@@ -303,6 +304,7 @@ public class PLAYERS_manager : MonoBehaviour {
 				input_P3.text = input_P3.text + letter;
 			}
 		}
+		name_cleared = true;
 	}
 
 	/// <summary>
@@ -311,6 +313,7 @@ public class PLAYERS_manager : MonoBehaviour {
 	/// </summary>
 	public void input_ok ()
 	{
+		name_cleared = false;
 
 		P1_input_off.interactable = true;
 		P2_input_off.interactable = true;
@@ -369,6 +372,7 @@ public class PLAYERS_manager : MonoBehaviour {
 	/// </summary>
 	public void input_cancel ()
 	{
+		name_cleared = false;
 
 		P1_input_off.interactable = true;
 		P2_input_off.interactable = true;

@@ -477,18 +477,13 @@ public class SCORE : MonoBehaviour {
 			DKills_total = stage_manager.DOUBLEKILL_wave_n;
 			
 			HITS_total = stage_manager.HITS_wave_n;
-			// Because of this clamp, a wave with zero hits still scores one hit worth 150 and
-			// counts it down.
-			if (HITS_total == 0) {
-				HITS_total = 1;
-			}
 			SHOTS_total = stage_manager.SHOTS_wave_n;
 			if (SHOTS_total == 0) {
 				SHOTS_total = 1;
 			}
 			
-			// Both operands are forced to at least 1 above, so a wave with no shots shows 100% and
-			// never divides by zero. With 47 hits and 125 shots, 37.6 rounds to 38.
+			// Shots are forced to at least 1 above, so a wave with no shots never divides by zero.
+			// With 47 hits and 125 shots, 37.6 rounds to 38.
 			AIM_total = Mathf.RoundToInt (((float)HITS_total / (float)SHOTS_total) * 100);
 			
 			HITS_start = HITS_total;

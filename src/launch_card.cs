@@ -461,6 +461,7 @@ public class launch_card: MonoBehaviour {
 					if (ad_closed == true) {
 
 						// Handlers are removed before loading the scene so none outlive this menu.
+						GoogleMobileAd.OnInterstitialLoaded -= OnInterstisialsLoaded;
 						GoogleMobileAd.OnInterstitialOpened -= OnInterstisialsOpen;
 						GoogleMobileAd.OnInterstitialClosed -= OnInterstisialsClosed;
 						GoogleMobileAd.OnInterstitialFailedLoading -= OnInterstisialsFailed;

@@ -726,6 +726,7 @@ public class main_menu_GAME_SETUP : MonoBehaviour {
 					mejor_jugador.text = PlayerPrefs.GetString("P" + best_player.ToString() + "name3d");
 					best_score.text = best_score_n.ToString();
 					int campaign_status = PlayerPrefs.GetInt("P" + best_player.ToString() + "campaign_started3d");
+					for(int i = 0; i < 5; i++) best_play_mis_img[i].gameObject.SetActive(false);
 					if(campaign_status == 0)
 					{
 						best_play_mis_img[progress_player-1].gameObject.SetActive(false);
@@ -788,6 +789,7 @@ public class main_menu_GAME_SETUP : MonoBehaviour {
 					mejor_jugador.text = PlayerPrefs.GetString("P" + best_player.ToString() + "name");
 					best_score.text = best_score_n.ToString();
 					int campaign_status = PlayerPrefs.GetInt("P" + best_player.ToString() + "campaign_started");
+					for(int i = 0; i < 5; i++) best_play_mis_img[i].gameObject.SetActive(false);
 					if(campaign_status == 0)
 					{
 						best_play_mis_img[progress_player-1].gameObject.SetActive(false);

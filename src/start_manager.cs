@@ -516,9 +516,9 @@ public class start_manager : MonoBehaviour
                     
 
                     // The bar grows from 5 seconds and reaches full width at 6.2: (6.2 - 5) / 1.2
-                    // = 1.
+                    // = 1, where it stays.
                     if (!ad_was_closed && ad_counter > 5.0f)
-                    ad_loading_bar.rectTransform.localScale = new Vector2((ad_counter - 5.0f) / 1.2f, 1.0f); 
+                    ad_loading_bar.rectTransform.localScale = new Vector2(Mathf.Clamp01((ad_counter - 5.0f) / 1.2f), 1.0f); 
 
                         if (!ad_was_closed && !ad_is_open && ad_counter > 5.0f)
                         {
@@ -715,6 +715,11 @@ public class start_manager : MonoBehaviour
 
     public void Start_main_menu()
     {
+       // The Loaded handler stays, so an ad that loads after the menu opens is still kept for the
+       // launch card; the others would touch this screen after it is gone.
+       GoogleMobileAd.OnInterstitialOpened -= OnInterstisialsOpen;
+       GoogleMobileAd.OnInterstitialClosed -= OnInterstisialsClosed;
+       GoogleMobileAd.OnInterstitialFailedLoading -= OnInterstisialsFailed;
        SceneManager.LoadScene("MAIN_MENU_VR");
     }
 

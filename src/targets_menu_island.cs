@@ -180,7 +180,7 @@ public class targets_menu_island : MonoBehaviour
     private string[] tipo_armas_lang2 = new string[2] { "SHOTGUN\nSemi-automatic 1x", "ESCOPETA\nSemi-automática 1x" };
     private string[] tipo_armas_lang3 = new string[2] { "ASSAULT RIFLE\nSemi-automatic 6x", "RIFLE DE ASALTO\nSemi-automático 6x" };
     private string[] tipo_armas_lang4 = new string[2] { "ASSAULT RIFLE\nSemi-automatic 9x", "RIFLE DE ASALTO\nSemi-automático 9x" };
-    private string[] tipo_armas_lang5 = new string[2] { "ASSAULT RIFLE\nAutomatic 20x", "FUSIL DE ASALTO\nAutomático 9x" };
+    private string[] tipo_armas_lang5 = new string[2] { "ASSAULT RIFLE\nAutomatic 20x", "FUSIL DE ASALTO\nAutomático 20x" };
     //---------------
 
     private int active_dino_buttons = 3;
