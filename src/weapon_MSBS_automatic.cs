@@ -149,7 +149,7 @@ public class weapon_MSBS_automatic : MonoBehaviour {
 				
 
 			if (not_pumping && not_holster && sg_counter < 0.38f
-				&& !zasca && (Cardboard.SDK.Triggered || Input.GetButton("Mouse 0") || Input.GetAxis(fire_joy)>0f)) {
+				&& !zasca) {
 
 					sg_counter = 0.6f;
 					m1.SetBool ("msbs_single", true);
