@@ -58,7 +58,7 @@ public class SCORE : MonoBehaviour {
 	private int AIM_total;
 
     public Animator scoreanim;
-	private int i2;
+	private int last_second;
 
 	public GameObject Sello_wave;
 	public GameObject Sello_completed;
@@ -263,11 +263,11 @@ public class SCORE : MonoBehaviour {
 				stage_text.text = fase5_title [LANGUAGE];
             }
 
-			int R = PlayerPrefs.GetInt ("L" + lev.ToString () + "HIname3d");
+			int record_holder = PlayerPrefs.GetInt ("L" + lev.ToString () + "HIname3d");
 			previous_hiscore = PlayerPrefs.GetInt ("L" + lev.ToString () + "HI3d");
 			Record_n.text = previous_hiscore.ToString();
 
-			Record_player.text = PlayerPrefs.GetString ("P" + R.ToString () + "name3d");
+			Record_player.text = PlayerPrefs.GetString ("P" + record_holder.ToString () + "name3d");
 
 		} else {
 
@@ -301,11 +301,11 @@ public class SCORE : MonoBehaviour {
 			}
 
 
-			int R = PlayerPrefs.GetInt ("L" + lev.ToString () + "HIname");
+			int record_holder = PlayerPrefs.GetInt ("L" + lev.ToString () + "HIname");
 			previous_hiscore = PlayerPrefs.GetInt ("L" + lev.ToString () + "HI");
 			Record_n.text = previous_hiscore.ToString ();
 
-			Record_player.text = PlayerPrefs.GetString ("P" + R.ToString () + "name");
+			Record_player.text = PlayerPrefs.GetString ("P" + record_holder.ToString () + "name");
 		}
 
 		Record_n.gameObject.SetActive (true);
@@ -957,7 +957,7 @@ public class SCORE : MonoBehaviour {
 			int seconds =  Mathf.FloorToInt(timer);
 			
 			// No star is shown during the first second.
-			if (seconds != i2 && seconds > 0) {//en el primer segundo no se encenderia nada si no es > 0
+			if (seconds != last_second && seconds > 0) {//en el primer segundo no se encenderia nada si no es > 0
 				stars[0].SetActive(true);
 				Play_star_score ();
 
@@ -969,7 +969,7 @@ public class SCORE : MonoBehaviour {
 				
 			}
 			
-			i2 = seconds;
+			last_second = seconds;
 			
 			timer += Time.deltaTime;
 			

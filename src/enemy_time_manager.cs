@@ -45,13 +45,13 @@ public class enemy_time_manager : MonoBehaviour
 	/// <summary>
 	/// Last valid index of each zone's enemy array, used to tell when that zone is done.
 	/// </summary>
-	int zona1_lenght,zona2_lenght,zona3_lenght;
+	int zona1_last,zona2_last,zona3_last;
 	void Start()
 	{
 		ENEMY_START = startfrom; //Receive index enemy start
-		zona1_lenght = enemies.Length-1;
-		zona2_lenght = enemies2.Length - 1;
-		zona3_lenght = enemies3.Length - 1;
+		zona1_last = enemies.Length-1;
+		zona2_last = enemies2.Length - 1;
+		zona3_last = enemies3.Length - 1;
 		startfrom = 0; 		//Clear because only wanted it to mark the edit
 		ENEMY_START = 0;
 		dumycam.speed = 1;
@@ -67,7 +67,7 @@ public class enemy_time_manager : MonoBehaviour
 			{
 				if (enemies [enemy_index] != null) {enemies [enemy_index].SetActive (true);}
 				enemy_index += 1;
-				if (enemy_index > zona1_lenght) {zona1 = false;zona2 = true;enemy_index = 0;}
+				if (enemy_index > zona1_last) {zona1 = false;zona2 = true;enemy_index = 0;}
 			}
 		}
 
@@ -76,7 +76,7 @@ public class enemy_time_manager : MonoBehaviour
 			{
 				if (enemies2 [enemy_index] != null) {enemies2 [enemy_index].SetActive (true);}
 				enemy_index += 1;
-				if (enemy_index > zona2_lenght) {zona2 = false;zona3 = true;enemy_index = 0;}
+				if (enemy_index > zona2_last) {zona2 = false;zona3 = true;enemy_index = 0;}
 			}
 		}
 
@@ -85,7 +85,7 @@ public class enemy_time_manager : MonoBehaviour
 			{
 			if (enemies3 [enemy_index] != null) {enemies3 [enemy_index].SetActive (true);}
 				enemy_index += 1;
-				if (enemy_index > zona3_lenght) {zona3 = false;}
+				if (enemy_index > zona3_last) {zona3 = false;}
 			}
 	}
 }

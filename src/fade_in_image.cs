@@ -8,7 +8,7 @@ using UnityEngine.UI;
 public class fade_in_image : MonoBehaviour
 {
 
-    Image spriteRenderer;
+    Image image;
     public float fadeSpeed = 1.0f;
     Color A = Color.black;
     float trans = 1.0f;
@@ -23,7 +23,7 @@ public class fade_in_image : MonoBehaviour
     void Start()
     {
         A.a = 1f;
-        spriteRenderer = GetComponent<Image>();
+        image = GetComponent<Image>();
     }
 
     // Update is called once per frame
@@ -31,7 +31,7 @@ public class fade_in_image : MonoBehaviour
     {
         count_trans += Time.deltaTime;
         A.a = trans;
-        spriteRenderer.color = A;
+        image.color = A;
 
         if (trans > 0 && count_trans > start_fading)
             trans -= fadeSpeed * Time.deltaTime/5;

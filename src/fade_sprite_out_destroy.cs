@@ -11,7 +11,7 @@ public class fade_sprite_out_destroy : MonoBehaviour {
     /// Starting at 1 means the hold actually lasts start_fading minus one second.
     /// </summary>
     private float count_trans = 1;
-    private SpriteRenderer fuckoff;
+    private SpriteRenderer spriteRenderer;
     private Color A = Color.black;
     public float start_fading = 1.5f;
     // Use this for initialization
@@ -19,7 +19,7 @@ public class fade_sprite_out_destroy : MonoBehaviour {
     {
         AudioListener.volume = 0;
         A.a = 1f;
-        fuckoff = GetComponent<SpriteRenderer>();
+        spriteRenderer = GetComponent<SpriteRenderer>();
      }
 
     // Update is called once per frame
@@ -35,7 +35,7 @@ public class fade_sprite_out_destroy : MonoBehaviour {
             AudioListener.volume += Time.deltaTime / 2f;
         }
 
-        fuckoff.color = A;
+        spriteRenderer.color = A;
         if (trans > 0f && count_trans > start_fading)
         {
             trans -= fadeSpeed * Time.deltaTime / 5f;

@@ -66,9 +66,9 @@ public class input_email : MonoBehaviour
 			// A key whose name ends in this character acts as backspace; on empty text it does
 			// nothing.
 			if (lettere == "¿") {
-				int lenguit = email_text.text.Length;
-				if (lenguit > 0) {
-					email_text.text = email_text.text.Substring (0, lenguit - 1);
+				int length = email_text.text.Length;
+				if (length > 0) {
+					email_text.text = email_text.text.Substring (0, length - 1);
 
 					
 				}
