@@ -30,7 +30,7 @@ public class Fadex_DEMO_out : MonoBehaviour {
         transp += Time.deltaTime / 2f;
         if (AudioListener.volume > 0)
         {
-            AudioListener.volume -= Time.deltaTime; ;
+            AudioListener.volume -= Time.deltaTime;
         }
         if (count_trans > duracion_disable)
         {

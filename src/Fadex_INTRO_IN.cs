@@ -33,7 +33,7 @@ public class Fadex_INTRO_IN : MonoBehaviour {
         if (AudioListener.volume < 1f)
         {
             
-            AudioListener.volume += Time.deltaTime; ;
+            AudioListener.volume += Time.deltaTime;
         }
             if (count_trans > duracion_disable)
             {

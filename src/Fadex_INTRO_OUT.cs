@@ -26,7 +26,7 @@ public class Fadex_INTRO_OUT : MonoBehaviour {
         transp += Time.deltaTime;
         if (AudioListener.volume > 0)
         {
-            AudioListener.volume -= Time.deltaTime; ;
+            AudioListener.volume -= Time.deltaTime;
         }
         // This runs every frame from the two second mark onward.
         if (transp > 2f)

@@ -250,7 +250,7 @@ public class PLAYERS_manager : MonoBehaviour {
 		if (EventSystem.current.currentSelectedGameObject != null) 
 		{
 
-			button_name = (EventSystem.current.currentSelectedGameObject).name.ToString (); 
+			button_name = EventSystem.current.currentSelectedGameObject.name;
 		
 		}
 		// If nothing has been selected yet, button_name and letter keep their values from the last

@@ -18,7 +18,7 @@ public class VR_keyboard_input : MonoBehaviour {
 	}
 
 	public void input_lettere(){
-		button_name=EventSystem.current.currentSelectedGameObject.name.ToString();
+		button_name=EventSystem.current.currentSelectedGameObject.name;
 		// The character is the last one of the selected button's name.
 		letter=button_name.Substring(button_name.Length - 1);
 		// Once the text holds 32 characters, further presses are ignored.

@@ -412,7 +412,7 @@ public class Weapon_MSBS_as_SG2 : MonoBehaviour {
 			if (hitObject.tag == "skull") {
 
 
-				instantiatedObj = Instantiate (bone_impact_PS, hit.point, Quaternion.FromToRotation (Vector3.forward, Vector3.up + hit.normal)) as GameObject;
+				instantiatedObj = Instantiate (bone_impact_PS, hit.point, Quaternion.FromToRotation (Vector3.forward, Vector3.up + hit.normal));
 				instantiatedObj.SetActive (true);
 
 				Destroy (instantiatedObj, 2);
@@ -430,7 +430,7 @@ public class Weapon_MSBS_as_SG2 : MonoBehaviour {
 
 			if (hitObject.tag == "jeep") {
 
-				instantiatedObj = Instantiate (rock_impact_PS, hit.point, Quaternion.FromToRotation (Vector3.forward, Vector3.up + hit.normal)) as GameObject;
+				instantiatedObj = Instantiate (rock_impact_PS, hit.point, Quaternion.FromToRotation (Vector3.forward, Vector3.up + hit.normal));
 				instantiatedObj.SetActive (true);
 
 				Destroy (instantiatedObj, 1);
@@ -439,7 +439,7 @@ public class Weapon_MSBS_as_SG2 : MonoBehaviour {
 			}
 			if (hitObject.tag == "terrain") {
 
-				instantiatedObj = Instantiate (muzzle_impact, hit.point, Quaternion.FromToRotation (Vector3.forward, Vector3.up + hit.normal)) as GameObject;
+				instantiatedObj = Instantiate (muzzle_impact, hit.point, Quaternion.FromToRotation (Vector3.forward, Vector3.up + hit.normal));
 				instantiatedObj.SetActive (true);
 
 				Destroy (instantiatedObj, SG_impact_PS.main.duration);
@@ -449,7 +449,7 @@ public class Weapon_MSBS_as_SG2 : MonoBehaviour {
 
 
 			if (hitObject.tag == "oasis") {
-				instantiatedObj = Instantiate (oasis_shot, hit.point, Quaternion.identity) as GameObject;
+				instantiatedObj = Instantiate (oasis_shot, hit.point, Quaternion.identity);
 				instantiatedObj.SetActive (true);
 				Destroy (instantiatedObj, 2);
 				return;
@@ -465,12 +465,12 @@ public class Weapon_MSBS_as_SG2 : MonoBehaviour {
 
 				if (hitObject.name != "HEAD_TRIKE") {
 					if (hitObject.name == "BODYSPINO") {
-						instantiatedObj = Instantiate (spino_blood, hit.point, Quaternion.FromToRotation (Vector3.forward, Vector3.up + hit.normal)) as GameObject;
+						instantiatedObj = Instantiate (spino_blood, hit.point, Quaternion.FromToRotation (Vector3.forward, Vector3.up + hit.normal));
 
 						instantiatedObj.SetActive (true);
 						Destroy (instantiatedObj, 0.6f);
 					} else {
-						instantiatedObj = Instantiate (blood_impact, hit.point , Quaternion.FromToRotation (Vector3.forward, Vector3.up + hit.normal)) as GameObject;
+						instantiatedObj = Instantiate (blood_impact, hit.point , Quaternion.FromToRotation (Vector3.forward, Vector3.up + hit.normal));
 
 						instantiatedObj.SetActive (true);
 						Destroy (instantiatedObj, blood_impact_PS.main.duration);
@@ -482,18 +482,18 @@ public class Weapon_MSBS_as_SG2 : MonoBehaviour {
 						
 
 					if (animator_target.enabled && hitObject.name == "HEAD") {
-						instantiatedObj = Instantiate (headshot_text, hitObject.transform.position + new Vector3 (0, 2, 0), Quaternion.identity) as GameObject;
+						instantiatedObj = Instantiate (headshot_text, hitObject.transform.position + new Vector3 (0, 2, 0), Quaternion.identity);
 						instantiatedObj.SetActive (true);
 						Destroy (instantiatedObj, 2);
 					}
 					if (animator_target.enabled && hitObject.name == "HEADRAPTOR") {
-						instantiatedObj = Instantiate (headshot_text, hitObject.transform.position + new Vector3 (0, 2, 0), Quaternion.identity) as GameObject;
+						instantiatedObj = Instantiate (headshot_text, hitObject.transform.position + new Vector3 (0, 2, 0), Quaternion.identity);
 						instantiatedObj.SetActive (true);
 						Destroy (instantiatedObj, 2);
 					}
 					if (animator_target.enabled && hitObject.name == "HEAD_TRIKE") {
 						animator_target.speed = 1f;
-						instantiatedObj = Instantiate (headtrike, hit.point  , Quaternion.FromToRotation (Vector3.forward, Vector3.up + hit.normal/1)) as GameObject;
+						instantiatedObj = Instantiate (headtrike, hit.point  , Quaternion.FromToRotation (Vector3.forward, Vector3.up + hit.normal/1));
 						instantiatedObj.SetActive (true);
 					
 						Destroy (instantiatedObj, headtrike_impact_PS.main.duration);

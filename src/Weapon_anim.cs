@@ -102,7 +102,7 @@ public class weapon_anim : MonoBehaviour {
       rafaga = 2.0f;
       // The burst timer starts full so the first press counts as the start of a burst; rafaga is
       // the burst length in seconds that the counter is refilled to on release.
-      shot_counter = 2.0f;
+      shot_counter = rafaga;
    }
 
    /// <summary>

@@ -55,7 +55,7 @@ public class events_DILOPHO_compog : MonoBehaviour
         // nothing outside that state.
         if (dilopho.GetBool("attack_frill"))
         {
-            instantiatespit = Instantiate(spit, spit.transform.position, spit.transform.rotation) as GameObject;
+            instantiatespit = Instantiate(spit, spit.transform.position, spit.transform.rotation);
             instantiatespit.SetActive(true);
             // Reparenting after the spawn keeps the clone's world position, so the local offset
             // below is applied in the parent's space.
@@ -66,7 +66,6 @@ public class events_DILOPHO_compog : MonoBehaviour
                 // Outside VR, the clone is shifted -0.18 on local x and scaled uniformly from its
                 // x scale, e.g. an x scale of 2 becomes (3, 3, 3).
                 float x_escala = instantiatespit.transform.localScale.x;
-                float x_pos = instantiatespit.transform.localPosition.x;
 
                 //cambiar posicion
                 instantiatespit.transform.localPosition += new Vector3(-0.18f, 0f,0f);
@@ -76,7 +75,7 @@ public class events_DILOPHO_compog : MonoBehaviour
             }
             Destroy(instantiatespit, 2f);
 
-            instantiatespit2 = Instantiate(spit2, spit2.transform.position, spit2.transform.rotation) as GameObject;
+            instantiatespit2 = Instantiate(spit2, spit2.transform.position, spit2.transform.rotation);
             instantiatespit2.SetActive(true);
             instantiatespit2.transform.parent = spit_padre;
             Destroy(instantiatespit2, 2f);
@@ -84,12 +83,12 @@ public class events_DILOPHO_compog : MonoBehaviour
             // Rotates the template itself before cloning so the copy inherits the aim at the left
             // target plus the offsets.
             spit_particles.transform.LookAt(apunta_spit_left.transform.position + new Vector3(spit_offset_x, spit_offset_y, 0), Vector3.up);
-            instantiatedObj = Instantiate(spit_particles, spit_particles.transform.position, spit_particles.transform.rotation) as GameObject;
+            instantiatedObj = Instantiate(spit_particles, spit_particles.transform.position, spit_particles.transform.rotation);
             instantiatedObj.SetActive(true);
             Destroy(instantiatedObj, 1f);
 
             spit_particles_right.transform.LookAt(apunta_spit_right.transform.position + new Vector3(spit_offset_x, spit_offset_y, 0), Vector3.up);
-            instantiatedObj = Instantiate(spit_particles_right, spit_particles_right.transform.position, spit_particles_right.transform.rotation) as GameObject;
+            instantiatedObj = Instantiate(spit_particles_right, spit_particles_right.transform.position, spit_particles_right.transform.rotation);
             instantiatedObj.SetActive(true);
             Destroy(instantiatedObj, 1f);
 
@@ -104,7 +103,7 @@ public class events_DILOPHO_compog : MonoBehaviour
     {
         if (dilopho.GetBool("attack_frill"))
         {
-            instantiatedObj = Instantiate(spit_particles, spit_particles.transform.position, Quaternion.identity) as GameObject;
+            instantiatedObj = Instantiate(spit_particles, spit_particles.transform.position, Quaternion.identity);
             instantiatedObj.SetActive(true);
             // Lifetime is the template particle system's main duration, not the fixed one second
             // used in Spit.

@@ -44,7 +44,7 @@ public class fadex_REX_final_IN : MonoBehaviour {
         if (AudioListener.volume < 1f)
         {
 
-            AudioListener.volume += Time.deltaTime; ;
+            AudioListener.volume += Time.deltaTime;
         }
         if (count_trans > duracion_disable)
         {

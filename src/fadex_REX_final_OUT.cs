@@ -26,7 +26,7 @@ public class fadex_REX_final_OUT : MonoBehaviour {
         transp += Time.deltaTime  * 1.1f;
         if (AudioListener.volume > 0f)
         {
-            AudioListener.volume -= Time.deltaTime * 0.8f; ;
+            AudioListener.volume -= Time.deltaTime * 0.8f;
         }
 
     }

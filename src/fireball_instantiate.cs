@@ -21,7 +21,7 @@ public class fireball_instantiate : MonoBehaviour {
         counter += Time.deltaTime;
         if (counter > shoot_counter)
         {
-            instantiatedObj = GameObject.Instantiate(fireball_insta, fireball_insta.transform.position, fireball_insta.transform.rotation) as GameObject;
+            instantiatedObj = GameObject.Instantiate(fireball_insta, fireball_insta.transform.position, fireball_insta.transform.rotation);
             instantiatedObj.SetActive(true);
             
             Destroy(instantiatedObj, 12f);

@@ -55,7 +55,7 @@ public class input_email : MonoBehaviour
 			// repeats.
 			if (EventSystem.current.currentSelectedGameObject!= null)
 			{
-				button_name = EventSystem.current.currentSelectedGameObject.name.ToString ();
+				button_name = EventSystem.current.currentSelectedGameObject.name;
 			}
 
 			if (button_name != null) {

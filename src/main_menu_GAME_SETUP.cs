@@ -310,7 +310,7 @@ public class main_menu_GAME_SETUP : MonoBehaviour {
 		if(start_manager.VR_MODE == false)
 		{
 			// test if no name player
-			if(string.Equals(PlayerPrefs.GetString("P1name3d").ToString(), string.Empty))
+			if(string.Equals(PlayerPrefs.GetString("P1name3d"), string.Empty))
 			{
 				PlayerPrefs.SetString("P1name3d", player_lang_novr[LANGUAGE] + " 1");
 				PlayerPrefs.SetString("P2name3d", player_lang_novr[LANGUAGE] + " 2");
@@ -320,7 +320,7 @@ public class main_menu_GAME_SETUP : MonoBehaviour {
 		} else 
 		{ 
 			// test if no name player
-			if(string.Equals(PlayerPrefs.GetString("P1name").ToString(), string.Empty))
+			if(string.Equals(PlayerPrefs.GetString("P1name"), string.Empty))
 			{
 				PlayerPrefs.SetString("P1name", player_lang[LANGUAGE] + " 1");
 				PlayerPrefs.SetString("P2name", player_lang[LANGUAGE] + " 2");
@@ -544,28 +544,28 @@ public class main_menu_GAME_SETUP : MonoBehaviour {
 		{
 			if (PLAYER_ACTIVE == 1)
 			{
-				PLAYER_ACTIVE_name.text = PlayerPrefs.GetString("P1name3d").ToString();
+				PLAYER_ACTIVE_name.text = PlayerPrefs.GetString("P1name3d");
 			}
 			if (PLAYER_ACTIVE == 2)
 			{
-				PLAYER_ACTIVE_name.text = PlayerPrefs.GetString("P2name3d").ToString();
+				PLAYER_ACTIVE_name.text = PlayerPrefs.GetString("P2name3d");
 			}
 			if (PLAYER_ACTIVE == 3)
 			{
-				PLAYER_ACTIVE_name.text = PlayerPrefs.GetString("P3name3d").ToString();
+				PLAYER_ACTIVE_name.text = PlayerPrefs.GetString("P3name3d");
 			}
 		} else {
 			if (PLAYER_ACTIVE == 1)
 			{
-				PLAYER_ACTIVE_name.text = PlayerPrefs.GetString("P1name").ToString();
+				PLAYER_ACTIVE_name.text = PlayerPrefs.GetString("P1name");
 			}
 			if (PLAYER_ACTIVE == 2)
 			{
-				PLAYER_ACTIVE_name.text = PlayerPrefs.GetString("P2name").ToString();
+				PLAYER_ACTIVE_name.text = PlayerPrefs.GetString("P2name");
 			}
 			if (PLAYER_ACTIVE == 3)
 			{
-				PLAYER_ACTIVE_name.text = PlayerPrefs.GetString("P3name").ToString();
+				PLAYER_ACTIVE_name.text = PlayerPrefs.GetString("P3name");
 			}
 		}
 		#endregion
@@ -1036,13 +1036,13 @@ public class main_menu_GAME_SETUP : MonoBehaviour {
 			L4_hiscore.text = PlayerPrefs.GetInt("L4HI3d").ToString();
 			L5_hiscore.text = PlayerPrefs.GetInt("L5HI3d").ToString();
 
-			P1_button_name.text = PlayerPrefs.GetString("P1name3d").ToString();
-			P2_button_name.text = PlayerPrefs.GetString("P2name3d").ToString();
-			P3_button_name.text = PlayerPrefs.GetString("P3name3d").ToString();
+			P1_button_name.text = PlayerPrefs.GetString("P1name3d");
+			P2_button_name.text = PlayerPrefs.GetString("P2name3d");
+			P3_button_name.text = PlayerPrefs.GetString("P3name3d");
 
-			P1_score_name.text = PlayerPrefs.GetString("P1name3d").ToString();
-			P2_score_name.text = PlayerPrefs.GetString("P2name3d").ToString();
-			P3_score_name.text = PlayerPrefs.GetString("P3name3d").ToString();
+			P1_score_name.text = PlayerPrefs.GetString("P1name3d");
+			P2_score_name.text = PlayerPrefs.GetString("P2name3d");
+			P3_score_name.text = PlayerPrefs.GetString("P3name3d");
 
 			PLAYER_ACTIVE_name.text = PlayerPrefs.GetString("P" + PLAYER_ACTIVE.ToString() + "name3d");
 
@@ -1065,13 +1065,13 @@ public class main_menu_GAME_SETUP : MonoBehaviour {
 			L4_hiscore.text = PlayerPrefs.GetInt("L4HI").ToString();
 			L5_hiscore.text = PlayerPrefs.GetInt("L5HI").ToString();
 
-			P1_button_name.text = PlayerPrefs.GetString("P1name").ToString();
-			P2_button_name.text = PlayerPrefs.GetString("P2name").ToString();
-			P3_button_name.text = PlayerPrefs.GetString("P3name").ToString();
+			P1_button_name.text = PlayerPrefs.GetString("P1name");
+			P2_button_name.text = PlayerPrefs.GetString("P2name");
+			P3_button_name.text = PlayerPrefs.GetString("P3name");
 
-			P1_score_name.text = PlayerPrefs.GetString("P1name").ToString();
-			P2_score_name.text = PlayerPrefs.GetString("P2name").ToString();
-			P3_score_name.text = PlayerPrefs.GetString("P3name").ToString();
+			P1_score_name.text = PlayerPrefs.GetString("P1name");
+			P2_score_name.text = PlayerPrefs.GetString("P2name");
+			P3_score_name.text = PlayerPrefs.GetString("P3name");
 
 			PLAYER_ACTIVE_name.text = PlayerPrefs.GetString("P" + PLAYER_ACTIVE.ToString() + "name");
 

@@ -50,8 +50,8 @@ public class rex_glow : MonoBehaviour {
 
 		if (REX_PLOSION) {
 			if (soundoff) {
-				hit_audio.GetComponent<AudioSource> ().loop = true;
-				hit_audio.GetComponent<AudioSource> ().Play ();
+				hit_audio.loop = true;
+				hit_audio.Play ();
 				soundoff = false;
 			}
 			rexplo_counter += Time.deltaTime;
@@ -66,7 +66,7 @@ public class rex_glow : MonoBehaviour {
 				// rexplo_energy and soundoff are never reset, so a second REX_PLOSION sends
 				// "energia" once per tick for as long as the flag stays set.
 				if (rexplo_energy <= 0) {
-					hit_audio.GetComponent<AudioSource> ().loop = false;
+					hit_audio.loop = false;
 					REX_PLOSION = false;
 				}
 

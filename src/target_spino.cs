@@ -135,7 +135,7 @@ public class target_spino : MonoBehaviour {
 
 	void InstantiateBlood()
 	{
-		instantiate_blood = Instantiate (this.blood, this.blood.transform.position, this.blood.transform.rotation) as GameObject; // INLCUDE BLOOD SO IT CAN BE FIXED FOR EACH ANIMAL.
+		instantiate_blood = Instantiate (this.blood, this.blood.transform.position, this.blood.transform.rotation); // INLCUDE BLOOD SO IT CAN BE FIXED FOR EACH ANIMAL.
 
 		instantiate_blood.SetActive (true);
 		instantiate_blood.transform.parent = lookat.transform;

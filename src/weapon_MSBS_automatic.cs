@@ -371,7 +371,7 @@ public class weapon_MSBS_automatic : MonoBehaviour {
 
 
 
-				instantiatedObj = Instantiate (muzzle_impact, hit.point, Quaternion.identity) as GameObject;
+				instantiatedObj = Instantiate (muzzle_impact, hit.point, Quaternion.identity);
 				instantiatedObj.SetActive (true);
 
 				Destroy (instantiatedObj, SG_impact_PS.main.duration);
@@ -402,7 +402,7 @@ public class weapon_MSBS_automatic : MonoBehaviour {
 
 				if (anim_stoped != null && hitObject.tag == "Target" && M1_impact_counter == 0) {
 
-					instantiatedObj = Instantiate (blood_impact, hit.point, Quaternion.identity) as GameObject;
+					instantiatedObj = Instantiate (blood_impact, hit.point, Quaternion.identity);
 					instantiatedObj.SetActive (true);
 
 					Destroy (instantiatedObj, blood_impact_PS.main.duration);
@@ -415,7 +415,7 @@ public class weapon_MSBS_automatic : MonoBehaviour {
 					animator_target.speed = 0f;
 
 					if (animator_target.enabled && hitObject.name == "HEAD") {
-						instantiatedObj = Instantiate (headshot_text, hitObject.transform.position + new Vector3 (0, 2, 0), Quaternion.identity) as GameObject;
+						instantiatedObj = Instantiate (headshot_text, hitObject.transform.position + new Vector3 (0, 2, 0), Quaternion.identity);
 						instantiatedObj.SetActive (true);
 
 						Destroy (instantiatedObj, 2);
