@@ -4,7 +4,7 @@ using Xunit;
 public class BossTests : Play
 {
     [Fact]
-    public void J25_boss_fight_steps_through_each_boss_to_the_campaign_end()
+    public void boss_fight_steps_through_each_boss_to_the_campaign_end()
     {
         PlayerPrefs.SetString("KEY_fire", "Joystick1Button2");
         PlayerPrefs.SetInt("CurrentPlayer", 1);
@@ -70,7 +70,7 @@ public class BossTests : Play
     }
 
     [Fact]
-    public void J25_boss_contact_shakes_the_camera_and_the_boss_fades_time_out()
+    public void boss_contact_shakes_the_camera_and_the_boss_fades_time_out()
     {
         stage_manager.lives_n = 2;
         var near = Scene.Add<target_NEAR_REX>();

@@ -6,7 +6,7 @@ using Xunit;
 public class CinematicTests : Play
 {
     [Fact]
-    public void J11_intro_fades_by_time_then_marks_the_campaign_and_loads_the_island()
+    public void intro_fades_by_time_then_marks_the_campaign_and_loads_the_island()
     {
         main_menu_GAME_SETUP.PLAYER_ACTIVE = 1;
         var fade = Scene.Add<scene_fade>();
@@ -26,7 +26,7 @@ public class CinematicTests : Play
     }
 
     [Fact]
-    public void J11_3D_intro_seen_again_finishes_the_started_campaign()
+    public void in_3D_intro_seen_again_finishes_the_started_campaign()
     {
         start_manager.VR_MODE = false;
         main_menu_GAME_SETUP.PLAYER_ACTIVE = 2;
@@ -41,7 +41,7 @@ public class CinematicTests : Play
     }
 
     [Fact]
-    public void J11_intro_cameras_subtitles_and_death_sounds()
+    public void intro_cameras_subtitles_and_death_sounds()
     {
         var cams = Scene.Add<camera_change>();
         var subtitles = Scene.Add<subtitles_intro>();
@@ -78,7 +78,7 @@ public class CinematicTests : Play
     }
 
     [Fact]
-    public void J26_epilogue_ends_the_campaign_and_the_final_screen_returns_to_the_menu()
+    public void epilogue_ends_the_campaign_and_the_final_screen_returns_to_the_menu()
     {
         main_menu_GAME_SETUP.PLAYER_ACTIVE = 3;
         PlayerPrefs.SetInt("P3intro_viewed", 1);
@@ -115,7 +115,7 @@ public class CinematicTests : Play
     }
 
     [Fact]
-    public void J26_3D_final_screen_uses_the_center_panel_and_3d_keys()
+    public void in_3D_final_screen_uses_the_center_panel_and_3d_keys()
     {
         start_manager.VR_MODE = false;
         main_menu_GAME_SETUP.PLAYER_ACTIVE = 1;

@@ -4,7 +4,7 @@ using Xunit;
 public class CreatureTests : Play
 {
     [Fact]
-    public void J17_J20_shotgun_hits_on_body_and_head_reach_the_creature()
+    public void shotgun_hits_on_body_and_head_reach_the_creature()
     {
         PlayerPrefs.SetString("KEY_fire", "Joystick1Button2");
         var shotgun = Scene.Add<Weapon_anim_SG>();
@@ -37,7 +37,7 @@ public class CreatureTests : Play
     }
 
     [Fact]
-    public void J19_J25_barrel_blast_drains_the_boss_and_the_fight_moves_on()
+    public void barrel_blast_drains_the_boss_and_the_fight_moves_on()
     {
         PlayerPrefs.SetString("KEY_fire", "Joystick1Button2");
         var rifle = Scene.Add<weapon_anim>();
@@ -78,7 +78,7 @@ public class CreatureTests : Play
     }
 
     [Fact]
-    public void J20_receivers_resume_hide_the_tail_and_the_piranha_swaps_its_death()
+    public void receivers_resume_hide_the_tail_and_the_piranha_swaps_its_death()
     {
         var dino = Creature("stego", "Enemy", "TAIL", "Target", 10);
         var piranha = Scene.Add<events_piranha>();
@@ -123,7 +123,7 @@ public class CreatureTests : Play
     }
 
     [Fact]
-    public void J20_J21_a_frilled_dilopho_spits_and_the_spit_takes_a_life()
+    public void a_frilled_dilopho_spits_and_the_spit_takes_a_life()
     {
         stage_manager.lives_n = 2;
         var stage = Scene.Add<stage_manager>();

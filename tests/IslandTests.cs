@@ -18,7 +18,7 @@ public class IslandTests : Play
     }
 
     [Fact]
-    public void J12_level_two_unlocks_up_to_the_spinosaurus_and_types_its_name()
+    public void level_two_unlocks_up_to_the_spinosaurus_and_types_its_name()
     {
         PlayerPrefs.SetInt("CurrentPlayer", 1);
         PlayerPrefs.SetInt("P1level", 2);
@@ -49,7 +49,7 @@ public class IslandTests : Play
     }
 
     [Fact]
-    public void J12_another_dino_after_the_stego_hides_the_stego_markers()
+    public void another_dino_after_the_stego_hides_the_stego_markers()
     {
         PlayerPrefs.SetInt("CurrentPlayer", 1);
         PlayerPrefs.SetInt("P1level", 3);
@@ -62,7 +62,7 @@ public class IslandTests : Play
     }
 
     [Fact]
-    public void J12_3D_finished_campaign_at_level_5_starts_again_from_0()
+    public void in_3D_finished_campaign_at_level_5_starts_again_from_0()
     {
         start_manager.VR_MODE = false;
         PlayerPrefs.SetInt("CurrentPlayer3d", 2);
@@ -85,7 +85,7 @@ public class IslandTests : Play
     }
 
     [Fact]
-    public void J12_island_follows_the_head_and_the_menu_dilopho_spits()
+    public void island_follows_the_head_and_the_menu_dilopho_spits()
     {
         var rotate = Scene.Add<Rotate_Island>();
         var stego = Scene.Add<inplacevsroot>();

@@ -12,7 +12,7 @@ public class LaunchTests : Play
     }
 
     [Fact]
-    public void J9_launch_toggles_follow_their_checkmarks()
+    public void launch_toggles_follow_their_checkmarks()
     {
         var card = Card();
         Assert.False(card.check_intros_once.activeSelf);
@@ -39,7 +39,7 @@ public class LaunchTests : Play
     }
 
     [Fact]
-    public void J9_second_run_in_3D_shows_the_saved_3d_options()
+    public void second_run_in_3D_shows_the_saved_3d_options()
     {
         start_manager.VR_MODE = false;
         PlayerPrefs.SetInt("Purchased", 1);
@@ -57,7 +57,7 @@ public class LaunchTests : Play
     }
 
     [Fact]
-    public void J10_a_stage_loads_after_the_fade()
+    public void a_stage_loads_after_the_fade()
     {
         var card = Card();
         card.LAUNCH_ST2();
@@ -71,7 +71,7 @@ public class LaunchTests : Play
     }
 
     [Fact]
-    public void J10_campaign_goes_to_the_intro_or_to_the_island()
+    public void campaign_goes_to_the_intro_or_to_the_island()
     {
         PlayerPrefs.SetInt("P1campaign_started", 0);
         main_menu_GAME_SETUP.PLAYER_ACTIVE = 1;
@@ -95,7 +95,7 @@ public class LaunchTests : Play
     }
 
     [Fact]
-    public void J10_3D_not_bought_shows_the_ad_first()
+    public void in_3D_not_bought_shows_the_ad_first()
     {
         start_manager.VR_MODE = false;
         var card = Card();
@@ -111,7 +111,7 @@ public class LaunchTests : Play
     }
 
     [Fact]
-    public void J10_3D_not_bought_and_offline_launches_without_the_ad()
+    public void in_3D_not_bought_and_offline_launches_without_the_ad()
     {
         start_manager.VR_MODE = false;
         Application.internetReachability = NetworkReachability.NotReachable;

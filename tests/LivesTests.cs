@@ -13,7 +13,7 @@ public class LivesTests : Play
     }
 
     [Fact]
-    public void J21_each_contact_takes_a_life_and_the_last_ends_the_game()
+    public void each_contact_takes_a_life_and_the_last_ends_the_game()
     {
         stage_manager.lives_n = 2;
         var stage = Stage();
@@ -41,7 +41,7 @@ public class LivesTests : Play
     }
 
     [Fact]
-    public void J21_game_over_fades_the_score_out_without_a_next_wave_and_blood_fades_faster_below_zero()
+    public void game_over_fades_the_score_out_without_a_next_wave_and_blood_fades_faster_below_zero()
     {
         PlayerPrefs.SetString("KEY_fire", "Joystick1Button2");
         var rig = Scene.Add<player_run_walk>();

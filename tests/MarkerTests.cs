@@ -20,7 +20,7 @@ public class MarkerTests : Play
     }
 
     [Fact]
-    public void J16_marker_appears_inside_shoot_distance_and_kills_at_contact()
+    public void marker_appears_inside_shoot_distance_and_kills_at_contact()
     {
         var marker = Marker<target_look_at>();
         Scene.Fill();
@@ -57,7 +57,7 @@ public class MarkerTests : Play
     [InlineData(typeof(target_look_small), true)]
     [InlineData(typeof(target_look_igneous), false)]
     [InlineData(typeof(target_spino), false)]
-    public void J16_other_markers_take_a_life_at_contact(Type type, bool jumping)
+    public void other_markers_take_a_life_at_contact(Type type, bool jumping)
     {
         stage_manager.lives_n = 1;
         var marker = Scene.Add(type);
@@ -81,7 +81,7 @@ public class MarkerTests : Play
     }
 
     [Fact]
-    public void J16_boss_predator_and_fixed_markers_face_the_camera_from_the_creature()
+    public void boss_predator_and_fixed_markers_face_the_camera_from_the_creature()
     {
         var rex = Marker<Target_REX>();
         var predator = Marker<Target_Predator>();

@@ -18,7 +18,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J2_main_menu_not_bought_shows_the_demo_in_the_saved_language()
+    public void main_menu_not_bought_shows_the_demo_in_the_saved_language()
     {
         PlayerPrefs.SetInt("P1level", 2);
         PlayerPrefs.SetInt("P1campaign_started", 1);
@@ -38,7 +38,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J2_bought_in_spanish_continues_the_campaign_with_stages_unlocked_to_the_level()
+    public void bought_in_spanish_continues_the_campaign_with_stages_unlocked_to_the_level()
     {
         PlayerPrefs.SetInt("Purchased", 1);
         PlayerPrefs.SetInt("Language", 1);
@@ -59,7 +59,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J2_3D_menu_uses_its_own_keys_and_resets_a_bad_current_player()
+    public void in_3D_menu_uses_its_own_keys_and_resets_a_bad_current_player()
     {
         start_manager.VR_MODE = false;
         PlayerPrefs.SetInt("CurrentPlayer3d", 7);
@@ -78,7 +78,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J2_fade_in_and_campaign_image_flag()
+    public void fade_in_and_campaign_image_flag()
     {
         AudioListener.volume = 0f;
         var fade = Scene.Add<fade_in_main_menu>();
@@ -100,7 +100,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J3_hiscores_name_the_best_player_per_mission_and_overall()
+    public void hiscores_name_the_best_player_per_mission_and_overall()
     {
         PlayerPrefs.SetInt("Purchased", 1);
         var menu = Menu();
@@ -140,7 +140,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J3_3D_hiscores_read_the_3d_keys()
+    public void in_3D_hiscores_read_the_3d_keys()
     {
         start_manager.VR_MODE = false;
         var menu = Menu();
@@ -154,7 +154,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J4_options_hiplay_and_campaign_image_switches()
+    public void options_hiplay_and_campaign_image_switches()
     {
         var menu = Menu();
         menu.disable_options();
@@ -175,7 +175,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J7_sample_data_and_cheats_panel()
+    public void sample_data_and_cheats_panel()
     {
         PlayerPrefs.SetString("P1name", "SNATCHO");
         var menu = Menu();
@@ -198,7 +198,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J8_withdraw_consent_and_buy_on_pc()
+    public void withdraw_consent_and_buy_on_pc()
     {
         PlayerPrefs.SetInt("Language", 1);
         PlayerPrefs.SetInt("GDPR", 1);

@@ -6,7 +6,7 @@ using Xunit;
 public class PanelTests : Play
 {
     [Fact]
-    public void J4_opening_a_panel_closes_the_old_one_once_it_reaches_Closed()
+    public void opening_a_panel_closes_the_old_one_once_it_reaches_Closed()
     {
         var manager = Scene.Add<Cardboard_Panel_Manager>();
         var options = At("options", "-", 0, 0, 0, typeof(Animator)).GetComponent<Animator>();
@@ -34,7 +34,7 @@ public class PanelTests : Play
     }
 
     [Fact]
-    public void J4_hotspots_click_their_button_once_at_scale_0_4()
+    public void hotspots_click_their_button_once_at_scale_0_4()
     {
         var hotspot = Scene.Add<Hotspot_options>();
         var remote = Scene.Add<Hotspot_remote>();

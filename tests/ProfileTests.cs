@@ -7,7 +7,7 @@ public class ProfileTests : Play
     static void Key(string name) { EventSystem.current.SetSelectedGameObject(new GameObject(name)); }
 
     [Fact]
-    public void J5_player_two_renamed_with_the_keyboard()
+    public void player_two_renamed_with_the_keyboard()
     {
         PlayerPrefs.SetString("P2name", "VR PLAYER 2");
         var players = Scene.Add<PLAYERS_manager>();
@@ -43,7 +43,7 @@ public class ProfileTests : Play
     }
 
     [Fact]
-    public void J5_3D_profiles_use_the_3d_keys()
+    public void in_3D_profiles_use_the_3d_keys()
     {
         start_manager.VR_MODE = false;
         PlayerPrefs.SetString("P3name3d", "ANA");
@@ -61,7 +61,7 @@ public class ProfileTests : Play
     }
 
     [Fact]
-    public void J6_keyboards_append_delete_and_cap_at_32()
+    public void keyboards_append_delete_and_cap_at_32()
     {
         var email = Scene.Add<input_email>();
         var vr = Scene.Add<VR_keyboard_input>();

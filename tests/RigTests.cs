@@ -20,7 +20,7 @@ public class RigTests : Play
     }
 
     [Fact]
-    public void J22_animation_events_drive_the_gun_and_the_camera_sway()
+    public void animation_events_drive_the_gun_and_the_camera_sway()
     {
         var rig = Rig();
         var cam = rig.GetComponent<Animator>();
@@ -57,7 +57,7 @@ public class RigTests : Play
     }
 
     [Fact]
-    public void J22_skirmish_weapon_event_slows_the_camera_into_the_score()
+    public void skirmish_weapon_event_slows_the_camera_into_the_score()
     {
         var rig = Rig();
         var cam = rig.GetComponent<Animator>();
@@ -72,7 +72,7 @@ public class RigTests : Play
     }
 
     [Fact]
-    public void J22_player_walks_ahead_and_tracking_settles()
+    public void player_walks_ahead_and_tracking_settles()
     {
         var walker = Scene.Add<player_walk>();
         var tracking = Scene.Add<Wait_tracking_CARD>();
@@ -96,7 +96,7 @@ public class RigTests : Play
     }
 
     [Fact]
-    public void J27_holding_fire_three_seconds_shows_the_bar_and_leaves()
+    public void holding_fire_three_seconds_shows_the_bar_and_leaves()
     {
         PlayerPrefs.SetString("KEY_fire", "Joystick1Button2");
         var exit = Scene.Add<exit_cardboard>();
@@ -125,7 +125,7 @@ public class RigTests : Play
     }
 
     [Fact]
-    public void J28_demo_message_fire_on_the_score_and_the_demo_fade_return_to_the_menu()
+    public void demo_message_fire_on_the_score_and_the_demo_fade_return_to_the_menu()
     {
         main_menu_GAME_SETUP.DEMO = 3;
         var rig = Rig();

@@ -15,7 +15,7 @@ public class SceneryTests : Play
     [InlineData(typeof(Fog_desert_W2), FogMode.ExponentialSquared, 0.518f, 0.008f)]
     [InlineData(typeof(fog_intro_trike), FogMode.Exponential, 0.618f, 0.02f)]
     [InlineData(typeof(fog_volcano), FogMode.Exponential, 0.565f, 0.003f)]
-    public void J29_each_level_sets_its_fog_then_removes_itself(Type type, FogMode mode, float red, float density)
+    public void each_level_sets_its_fog_then_removes_itself(Type type, FogMode mode, float red, float density)
     {
         var fog = Scene.Add(type);
         Scene.Wake();
@@ -28,7 +28,7 @@ public class SceneryTests : Play
     }
 
     [Fact]
-    public void J30_rocks_fly_toward_their_target_and_break_below_the_ground()
+    public void rocks_fly_toward_their_target_and_break_below_the_ground()
     {
         var rock = Scene.Add<volcano_parabol_rompe>();
         var intro = Scene.Add<volcano_rock_intro>();
@@ -73,7 +73,7 @@ public class SceneryTests : Play
     }
 
     [Fact]
-    public void J30_lava_rock_hits_the_head_and_leaves_after_its_impact()
+    public void lava_rock_hits_the_head_and_leaves_after_its_impact()
     {
         var lava = Scene.Add<volcano_parabolic>();
         Scene.Fill();
@@ -93,7 +93,7 @@ public class SceneryTests : Play
     }
 
     [Fact]
-    public void J31_cliff_and_bridge_fade_to_black_and_hush_at_their_times()
+    public void cliff_and_bridge_fade_to_black_and_hush_at_their_times()
     {
         var bridge = Scene.Add<bridge_completed>();
         var rocks = Scene.Add<ROCKS_completed>();
@@ -140,7 +140,7 @@ public class SceneryTests : Play
     }
 
     [Fact]
-    public void J32_screen_effects_fade_and_switch_off_as_written()
+    public void screen_effects_fade_and_switch_off_as_written()
     {
         var fadeOut = Scene.Add<fade_out>();
         var image = Scene.Add<fade_in_image>();
@@ -186,7 +186,7 @@ public class SceneryTests : Play
     }
 
     [Fact]
-    public void J33_reset_scripts_clear_or_seed_the_preferences()
+    public void reset_scripts_clear_or_seed_the_preferences()
     {
         PlayerPrefs.SetInt("L3HI", 500);
         PlayerPrefs.SetString("P2name", "OLD");
@@ -225,7 +225,7 @@ public class SceneryTests : Play
     }
 
     [Fact]
-    public void J34_frame_rate_is_shown_and_the_editor_light_switches_off()
+    public void frame_rate_is_shown_and_the_editor_light_switches_off()
     {
         Scene.Add<FPSDisplay>();
         var canvas = Scene.Add<fps_canvas>();

@@ -28,7 +28,7 @@ public class ScoreTests : Play
     }
 
     [Fact]
-    public void J23_wave_score_adds_its_bonus_counts_up_and_saves_the_stage_record()
+    public void wave_score_adds_its_bonus_counts_up_and_saves_the_stage_record()
     {
         PlayerPrefs.SetInt("Purchased", 1);
         PlayerPrefs.SetInt("CurrentPlayer", 1);
@@ -69,7 +69,7 @@ public class ScoreTests : Play
     }
 
     [Fact]
-    public void J23_wave_1_after_wave_0_counts_up_again_and_shows_the_record_star()
+    public void wave_1_after_wave_0_counts_up_again_and_shows_the_record_star()
     {
         PlayerPrefs.SetInt("Purchased", 1);
         PlayerPrefs.SetInt("CurrentPlayer", 1);
@@ -105,7 +105,7 @@ public class ScoreTests : Play
     }
 
     [Fact]
-    public void J23_3D_record_is_kept_when_not_beaten()
+    public void in_3D_record_is_kept_when_not_beaten()
     {
         start_manager.VR_MODE = false;
         main_menu_GAME_SETUP.DEMO = 3;
@@ -132,7 +132,7 @@ public class ScoreTests : Play
     }
 
     [Fact]
-    public void J23_J28_not_bought_in_VR_shows_the_closed_and_buy_panel()
+    public void not_bought_in_VR_shows_the_closed_and_buy_panel()
     {
         main_menu_GAME_SETUP.DEMO = 3;
         var score = Score();

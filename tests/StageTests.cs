@@ -18,7 +18,7 @@ public class StageTests : Play
     }
 
     [Fact]
-    public void J13_campaign_stage_starts_its_first_wave()
+    public void campaign_stage_starts_its_first_wave()
     {
         main_menu_GAME_SETUP.PLAYER_ACTIVE = 1;
         stage_manager.lives_n = 3;
@@ -41,7 +41,7 @@ public class StageTests : Play
     }
 
     [Fact]
-    public void J13_menu_orders_the_second_wave_god_mode_and_final_game_flags()
+    public void menu_orders_the_second_wave_god_mode_and_final_game_flags()
     {
         launch_card.menu_ordena = true;
         launch_card.second_wave = true;
@@ -78,7 +78,7 @@ public class StageTests : Play
     }
 
     [Fact]
-    public void J13_3D_mode_switches_to_the_plain_camera_and_moves_the_lives()
+    public void in_3D_mode_switches_to_the_plain_camera_and_moves_the_lives()
     {
         start_manager.VR_MODE = false;
         var cameras = Scene.Add<camera_NO_VR>();
@@ -110,7 +110,7 @@ public class StageTests : Play
     }
 
     [Fact]
-    public void J14_a_seen_intro_is_skipped_when_the_option_is_on()
+    public void a_seen_intro_is_skipped_when_the_option_is_on()
     {
         launch_card.launch_counter = 2;
         main_menu_GAME_SETUP.PLAYER_ACTIVE = 1;
@@ -142,7 +142,7 @@ public class StageTests : Play
     }
 
     [Fact]
-    public void J14_an_unseen_intro_plays_then_hands_over_3_s_before_its_end()
+    public void an_unseen_intro_plays_then_hands_over_3_s_before_its_end()
     {
         launch_card.launch_counter = 9;
         main_menu_GAME_SETUP.PLAYER_ACTIVE = 2;
@@ -180,7 +180,7 @@ public class StageTests : Play
     }
 
     [Fact]
-    public void J14_game_fades_raise_the_state_and_the_raptor_intro_is_skipped_on_wave_1()
+    public void game_fades_raise_the_state_and_the_raptor_intro_is_skipped_on_wave_1()
     {
         start_manager.VR_MODE = false;
         launch_card.launch_counter = 3;
@@ -209,7 +209,7 @@ public class StageTests : Play
     }
 
     [Fact]
-    public void J15_enemies_appear_at_their_seconds_zone_after_zone()
+    public void enemies_appear_at_their_seconds_zone_after_zone()
     {
         var manager = Scene.Add<enemy_time_manager>();
         Scene.Fill();
@@ -238,7 +238,7 @@ public class StageTests : Play
     }
 
     [Fact]
-    public void J15_fireballs_and_debris_are_cloned_and_the_predator_set_active()
+    public void fireballs_and_debris_are_cloned_and_the_predator_set_active()
     {
         Random.InitState(1);
         var fire = Scene.Add<fireball_instantiate>();

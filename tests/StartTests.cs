@@ -5,7 +5,7 @@ using Xunit;
 public class StartTests : Play
 {
     [Fact]
-    public void J1_consent_mode_and_fire_start_the_main_menu()
+    public void consent_mode_and_fire_start_the_main_menu()
     {
         var start = Scene.Add<start_manager>();
         Scene.Fill();
@@ -33,7 +33,7 @@ public class StartTests : Play
     }
 
     [Fact]
-    public void J1_offline_and_not_bought_stays_on_the_connection_message()
+    public void offline_and_not_bought_stays_on_the_connection_message()
     {
         Application.internetReachability = NetworkReachability.NotReachable;
         PlayerPrefs.SetInt("GDPR", 1);
@@ -49,7 +49,7 @@ public class StartTests : Play
     }
 
     [Fact]
-    public void J1_saved_consent_in_spanish_shows_the_modes_at_2_3_s_and_opens_spanish_pages()
+    public void saved_consent_in_spanish_shows_the_modes_at_2_3_s_and_opens_spanish_pages()
     {
         PlayerPrefs.SetInt("GDPR", 1);
         PlayerPrefs.SetString("GAMEPAD_fire", "J1_B1");
@@ -86,7 +86,7 @@ public class StartTests : Play
     }
 
     [Fact]
-    public void J1_deny_quits_and_first_run_defaults_come_from_FINAL_GAME_MANAGER_too()
+    public void deny_quits_and_first_run_defaults_come_from_FINAL_GAME_MANAGER_too()
     {
         var start = Scene.Add<start_manager>();
         Scene.Wake();

@@ -30,7 +30,7 @@ public class WaveTests : Play
     }
 
     [Fact]
-    public void J24_fire_on_the_score_clears_the_wave_and_brings_wave_1()
+    public void fire_on_the_score_clears_the_wave_and_brings_wave_1()
     {
         var (rig, stage) = Stage();
         stage_manager.HITS_wave_n = 9;
@@ -57,7 +57,7 @@ public class WaveTests : Play
     [InlineData(true, 1, "MENU_ISLAND_VR")]
     [InlineData(false, 1, "MAIN_MENU_VR")]
     [InlineData(true, 0, "MAIN_MENU_VR")]
-    public void J24_after_wave_1_the_campaign_levels_up_and_a_skirmish_returns(bool vr, int type, string scene)
+    public void after_wave_1_the_campaign_levels_up_and_a_skirmish_returns(bool vr, int type, string scene)
     {
         start_manager.VR_MODE = vr;
         PlayerPrefs.SetInt("CurrentPlayer", 2);
@@ -76,7 +76,7 @@ public class WaveTests : Play
     [Theory]
     [InlineData(true)]
     [InlineData(false)]
-    public void J24_the_last_stage_raises_the_level_once_into_the_boss_fight(bool vr)
+    public void the_last_stage_raises_the_level_once_into_the_boss_fight(bool vr)
     {
         start_manager.VR_MODE = vr;
         PlayerPrefs.SetInt("CurrentPlayer", 1);
@@ -93,7 +93,7 @@ public class WaveTests : Play
     }
 
     [Fact]
-    public void J24_fadex_game_out_advances_the_stage_state()
+    public void fadex_game_out_advances_the_stage_state()
     {
         stage_manager.estado_static = 1;
         var fade = Scene.Add<Fadex_GAME_OUT>();

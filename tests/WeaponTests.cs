@@ -5,7 +5,7 @@ using Xunit;
 public class WeaponTests : Play
 {
     [Fact]
-    public void J18_automatic_rifle_fires_on_the_saved_axis_or_J1_B2()
+    public void automatic_rifle_fires_on_the_saved_axis_or_J1_B2()
     {
         PlayerPrefs.SetString("GAMEPAD_fire", "J1_B5");
         Scene.Add<weapon_MSBS_automatic>();
@@ -25,7 +25,7 @@ public class WeaponTests : Play
     }
 
     [Fact]
-    public void J19_assault_rifle_fires_while_the_on_screen_button_is_held()
+    public void assault_rifle_fires_while_the_on_screen_button_is_held()
     {
         PlayerPrefs.SetString("KEY_fire", "Joystick1Button2");
         var rifle = Scene.Add<weapon_anim>();
@@ -59,7 +59,7 @@ public class WeaponTests : Play
     [InlineData("TAIL", "", 1, 0)]
     [InlineData("HEAD_TRIKE", "", 0, 0)]
     [InlineData("LEG", "", 0, 0)]
-    public void J17_J20_each_part_the_shotgun_routes_reaches_the_creature(string part, string flag, int hits, int headshots)
+    public void each_part_the_shotgun_routes_reaches_the_creature(string part, string flag, int hits, int headshots)
     {
         var shotgun = Weapon<Weapon_anim_SG>();
         var dino = Creature("creature", "-", part, "Target", 10);
@@ -84,7 +84,7 @@ public class WeaponTests : Play
     }
 
     [Fact]
-    public void J19_J20_a_rifle_headshot_counts_and_reaches_the_creature()
+    public void a_rifle_headshot_counts_and_reaches_the_creature()
     {
         Random.InitState(7);
         var rifle = Weapon<weapon_anim>();
@@ -102,7 +102,7 @@ public class WeaponTests : Play
     }
 
     [Fact]
-    public void J17_a_frozen_creature_takes_no_second_hit_and_shots_wait_for_the_recharge()
+    public void a_frozen_creature_takes_no_second_hit_and_shots_wait_for_the_recharge()
     {
         var shotgun = Weapon<Weapon_anim_SG>();
         Creature("raptor", "-", "BODY", "Target", 10);
@@ -126,7 +126,7 @@ public class WeaponTests : Play
     }
 
     [Fact]
-    public void J18_msbs_runs_dry_until_the_pump_and_routes_its_hits()
+    public void msbs_runs_dry_until_the_pump_and_routes_its_hits()
     {
         var rifle = Weapon<Weapon_MSBS_as_SG2>();
         var dilo = Creature("dilo", "-", "DILO_BODY", "Target", 10);
@@ -162,7 +162,7 @@ public class WeaponTests : Play
     }
 
     [Fact]
-    public void J19_a_held_trigger_fires_a_burst_of_about_a_second_counting_one_ray_in_seven()
+    public void a_held_trigger_fires_a_burst_of_about_a_second_counting_one_ray_in_seven()
     {
         Random.InitState(7);
         var rifle = Weapon<weapon_anim>();
